@@ -46,8 +46,9 @@ namespace PELDEBEX.Client.Entity
 
         public void LoadEntities()
         {
-            // The map is rebuilt here, but rows already in the list are not removed.
+            // The map and the rows are rebuilt together, so a second load replaces the first.
             _itemBindingMap = new Dictionary<Guid, int>();
+            hlcCheckedList.Items.Clear();
 
             IEnumerable<IEntityItem> _items = _loadItems();
 

@@ -4,38 +4,24 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.Client.Access.Cache.Shared;
-using PELDEBEX.Client.Action;
-using PELDEBEX.Client.Config.Config.Shell;
 using PELDEBEX.Client.DragDrop;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
-using PELDEBEX.Client.Framework.Committer.Cache;
 using PELDEBEX.Client.Framework.DragDrop;
 using PELDEBEX.Client.Framework.Email.Action;
-using PELDEBEX.Client.Framework.Email.LogPanel.CtrlEmailSlavePanel.DataSource;
-using PELDEBEX.Client.Framework.Language;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.DragItems;
-using PELDEBEX.Client.Framework.Main.Shell;
-using PELDEBEX.Client.Framework.Main.Shell.EventArgs;
 using PELDEBEX.Client.Framework.Scan.LogPanel;
 using PELDEBEX.Client.Framework.Windows.DragItems;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.License;
-using PELDEBEX.Client.Utils.Common.ContactUpdate;
-using PELDEBEX.Client.Utils.Common.Mail;
-using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.Server;
-using PELDEBEX.ServerCluster.Server.SubEntity;
 using FormConfig = PELDEBEX.ServerCluster.Server.FormConfig;
 using ItemName = PELDEBEX.Client.Config.ItemName;
 
@@ -189,17 +175,17 @@ namespace PELDEBEX.Client.Entity
             // sub-item and SMS button are wired to the same handler as well.
             foreach (BarButtonItem item in AllMenuButtons)
             {
-                item.ItemClick += OnDefaultActionAsync;
+                item.ItemClick += m_ItemClick;
             }
-            EmailSubItem.ItemClick += OnDefaultActionAsync;
-            SmsButton.ItemClick += OnDefaultActionAsync;
+            EmailSubItem.ItemClick += m_ItemClick;
+            SmsButton.ItemClick += m_ItemClick;
 
             ProjectContactButton.ItemClick += OnAddContactToProjectClick;
             ProjectCompanyButton.ItemClick += OnAddCompanyToProjectClick;
             CopyButton.ItemClick += OnMenuItemClick;
             CutItem.ItemClick += OnMenuItemClick;
             CopyAltButton.ItemClick += OnMenuItemClick;
-            ExtraMenuButton.ItemClick += OnMenuItemClick;
+            PasteButton.ItemClick += OnMenuItemClick;
             m_mnuSortAsc.ItemClick += OnMenuItemClick;
             m_mnuSortDsc.ItemClick += OnMenuItemClick;
             ContactSortAscButton.ItemClick += OnMenuItemClick;

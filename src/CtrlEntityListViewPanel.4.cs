@@ -14,36 +14,21 @@ using PELDEBEX.Client.Framework.Base;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Common;
 using PELDEBEX.Client.Framework.DragDrop;
-using PELDEBEX.Client.Framework.Entity.EntityDetail.EventArgs;
-using PELDEBEX.Client.Framework.Events;
-using PELDEBEX.Client.Framework.ItemCollection.IconCollection;
 using PELDEBEX.Client.Framework.Main.BusinessPanel;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.DragItems;
-using PELDEBEX.Client.Framework.ModuleCollection;
-using PELDEBEX.Client.Framework.PropertyCollection;
 using PELDEBEX.Client.Framework.ResourceCollection;
-using PELDEBEX.Client.Framework.ResourceCollection.ResourceCAS;
-using PELDEBEX.Client.Framework.TreeManagement;
 using PELDEBEX.Client.Framework.Windows.DragItems;
-using PELDEBEX.Client.Action.EntityAction;
-using PELDEBEX.Client.Entity.Panel;
-using PELDEBEX.Client.Utility.Common.Sql;
 using PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs;
-using PELDEBEX.Client.MenuStrip;
 using PELDEBEX.Client.DragDrop;
 using PELDEBEX.Client.Language;
 
 using NewEmailEventArgs = PELDEBEX.Client.Framework.Email.Action.EventArgs.NewEmailEventArgs;
 using NewCalendarEventArgs = PELDEBEX.Client.Framework.Calendar.Action.EventArgs.NewCalendarEventArgs;
 using NewScanEventArgs = PELDEBEX.Client.Framework.Scan.LogPanel.EventArgs.NewScanEventArgs;
-using ServerCluster.Entity.Access.DAO;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Document;
 using PELDEBEX.ServerCluster.Module;
-using Framework.Entity;
 using Microsoft.Extensions.Logging.Abstractions;
-using PELDEBEX.ServerCluster.Access.Action;
 
 namespace PELDEBEX.Client.Entity
 {
@@ -69,7 +54,7 @@ namespace PELDEBEX.Client.Entity
             // logged-in user, not a relation right on the folder.
             if (this.ParentEntity?.EntityType == EntityType.Folder && entityList.Count == 0)
             {
-                this.S0pjac6MWi.Visibility = this.PanelMenus.Paste &&
+                this.PasteButton.Visibility = this.PanelMenus.Paste &&
                     !_HidePaste(this.CtrlListView, listViewParam) && pasteText != null &&
                     Access.Cache.Shared.PermissionDB.IsAuthorized(new OwnerEntity(PanelEntityType, Global.Global.LoginUserId),
                         AccessRight.Insert) ? BarItemVisibility.Always : BarItemVisibility.Never;
@@ -79,7 +64,7 @@ namespace PELDEBEX.Client.Entity
                 // An empty selection outside a folder attaches the clipboard items to the parent
                 // entity, so ManageRelation is checked against the parent rather than against any
                 // list item.
-                this.S0pjac6MWi.Visibility = this.PanelMenus.Paste &&
+                this.PasteButton.Visibility = this.PanelMenus.Paste &&
                     !_HidePaste(this.CtrlListView, listViewParam) && pasteText != null &&
                     Access.Cache.Shared.PermissionDB.IsAuthorized(this.ParentEntity,
                         AccessRight.ManageRelation) ? BarItemVisibility.Always : BarItemVisibility.Never;
@@ -106,11 +91,11 @@ namespace PELDEBEX.Client.Entity
 
                 if (hasClientRecipient)
                 {
-                    this.S0pjac6MWi.Visibility = BarItemVisibility.Never;
+                    this.PasteButton.Visibility = BarItemVisibility.Never;
                 }
                 else
                 {
-                    this.S0pjac6MWi.Visibility = this.PanelMenus.Paste &&
+                    this.PasteButton.Visibility = this.PanelMenus.Paste &&
                         !_HidePaste(this.CtrlListView, listViewParam) &&
                         pasteText != null && Access.Cache.Shared.PermissionDB.IsAuthorized(CtrlListView.SelectedEntities,
                             AccessRight.ManageRelation) ? BarItemVisibility.Always : BarItemVisibility.Never;
@@ -121,7 +106,7 @@ namespace PELDEBEX.Client.Entity
                 // The general case checks ManageRelation on the selected entities themselves, so
                 // pasting links onto several selected items needs the right on every one of them
                 // as the permission cache defines it.
-                this.S0pjac6MWi.Visibility = this.PanelMenus.Paste &&
+                this.PasteButton.Visibility = this.PanelMenus.Paste &&
                 !_HidePaste(this.CtrlListView, listViewParam) && pasteText != null &&
                 Access.Cache.Shared.PermissionDB.IsAuthorized(this.CtrlListView.SelectedEntities,
                     AccessRight.ManageRelation) ? BarItemVisibility.Always : BarItemVisibility.Never;
@@ -132,23 +117,23 @@ namespace PELDEBEX.Client.Entity
             // tooltip text when no paste text exists.
             if (item == null)
             {
-                this.S0pjac6MWi.Caption = pasteText ?? LanguageService.GetString("PasteEntityToolTip");
+                this.PasteButton.Caption = pasteText ?? LanguageService.GetString("PasteEntityToolTip");
             }
             else if (item.DragDropAction == DragDropAction.Move)
             {
                 // A pure Move action gets the "paste and link" wording; combined flags such as
                 // Move|Copy fall to the plain paste caption below.
-                this.S0pjac6MWi.Caption = LanguageService.GetString("PasteAndLink") + " <" + pasteText;
+                this.PasteButton.Caption = LanguageService.GetString("PasteAndLink") + " <" + pasteText;
             }
             else
             {
-                this.S0pjac6MWi.Caption = LanguageService.GetString("EntityPaste") + " <" + pasteText;
+                this.PasteButton.Caption = LanguageService.GetString("EntityPaste") + " <" + pasteText;
             }
 
             // The copy-as-link button is shown only alongside a visible paste entry and only when
             // the clipboard depot item carries the Copy flag, tested bitwise so Move|Copy also
             // qualifies.
-            this.CopyLocalButton.Visibility = this.S0pjac6MWi.Visibility == BarItemVisibility.Always &&
+            this.CopyLocalButton.Visibility = this.PasteButton.Visibility == BarItemVisibility.Always &&
                 item != null && (item.DragDropAction & DragDropAction.Copy) > 0 ? BarItemVisibility.Always : BarItemVisibility.Never;
 
             // The caption is set even when the button stays hidden, so it is current the next time

@@ -12,7 +12,6 @@ using PELDEBEX.Client.DragDrop;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Common;
-using PELDEBEX.Client.Framework.Controls.Windows;
 using PELDEBEX.Client.Framework.DragDrop;
 using PELDEBEX.Client.Framework.Main.BusinessPanel;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.DragItems;
@@ -22,9 +21,7 @@ using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.Client.Config;
-using DesignListViewPanels.Utils;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Mail;
 
 namespace PELDEBEX.Client.Entity {
     public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IEntityItem {
@@ -161,7 +158,7 @@ namespace PELDEBEX.Client.Entity {
                     break;
                 }
 
-                OnDefaultActionAsync(this, new ItemClickEventArgs(item, null, MouseButtons.None));
+                m_ItemClick(this, new ItemClickEventArgs(item, null, MouseButtons.None));
                 return;
             }
         }

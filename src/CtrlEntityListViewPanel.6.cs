@@ -7,22 +7,11 @@ using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Entity;
-using PELDEBEX.Client.Extension;
 using PELDEBEX.Client.Framework.Business;
-using PELDEBEX.Client.Framework.Business.Advanced;
-using PELDEBEX.Client.Framework.Object.UserControl;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Global;
-using PELDEBEX.Client.Item;
-using PELDEBEX.Client.Framework.Operation.Cache;
-using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.Tool.Extension;
-using PELDEBEX.Tool.Mail;
-using PELDEBEX.Client.Framework.Task;
-using PELDEBEX.Client.Framework.UserControl;
-using PELDEBEX.Client.Framework.Container.Bar;
 
 
 namespace PELDEBEX.Client.Entity
@@ -156,7 +145,7 @@ namespace PELDEBEX.Client.Entity
                 RemoveItem.Visibility = PanelMenus.CopyDetails ? BarItemVisibility.Always : BarItemVisibility.Never;
                 RemoveItem.Caption = LanguageService.GetString("Copy.Details.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
 
-                barButtonItem67.Visibility = PanelMenus.Paste ? BarItemVisibility.Always : BarItemVisibility.Never;
+                PasteButton.Visibility = PanelMenus.Paste ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 ExpandItem.Visibility = this.PanelMenus.PrintDetails ? BarItemVisibility.Always : BarItemVisibility.Never;
                 ExpandItem.Caption = string.Format(LanguageService.GetString("Print.0.Details"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
@@ -242,8 +231,8 @@ namespace PELDEBEX.Client.Entity
                 AddToRosterButton.Visibility = this.PanelMenus.AddRosterMember && PermissionDB.IsAuthorized(new OwnerItem(ItemType.ROSTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 AddToRosterButton.Caption = String.Format(LanguageService.GetString("Add.0.To"), LanguageService.GetString("Roster"));
 
-                barButtonItem18.Visibility = this.PanelMenus.NewOpportunity && PermissionDB.IsAuthorized(new OwnerItem(ItemType.OPPORTUNITY, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                barButtonItem18.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Opportunity, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                OpportunityButton.Visibility = this.PanelMenus.NewOpportunity && PermissionDB.IsAuthorized(new OwnerItem(ItemType.OPPORTUNITY, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                OpportunityButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Opportunity, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 TaskButton.Visibility = this.PanelMenus.NewTask && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 TaskButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Task, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true)); ;
                 SecondaryTaskButton.Visibility = this.PanelMenus.NewTaskWorkflow && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;

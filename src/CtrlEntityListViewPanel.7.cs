@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraBars;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Client.Access.Cache;
@@ -13,15 +12,8 @@ using PELDEBEX.Client.Entity.Action;
 using PELDEBEX.Client.Entity.ItemForm;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
-using PELDEBEX.Client.Framework.Container;
-using PELDEBEX.Client.Framework.Properties;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Library.FormLibrary;
-using PELDEBEX.Client.Phone.Interface;
-using PELDEBEX.Client.Task.Interface;
-using PELDEBEX.Client.Utils.Common;
-using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Entity;
@@ -35,7 +27,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         if (disposing)
         {
             LanguageService.LanguageChanged -= new LanguageChangedDlg(OnLanguageChanged);
-            Events.RemoveSupportedEvent(MainEvents.MainChanged, EventType.Information, HandleEnableButtons);
+            Events.RemoveSupportedEvent(CompEvents.ADDSENDERASCONTACT, ADDCONTACTNAME, HandleEnableButtons);
             EntityRelationEvents.NewLink -= new Access.Cache.LinkEventHandler(OnNewLink);
             EntityRelationEvents.RemoveLink -= new Access.Cache.LinkEventHandler(OnRemoveLink);
             EntityItemEvents.AddEntityItem -= new Access.Cache.AddEntityItemEventHandler(OnAddEntityItem);
@@ -68,7 +60,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         {
             ApplySortOrder(SortOrder.Ascending, SortOptions.Secondary);
         }
-        else if (e.Item == p6v7Fkentm)
+        else if (e.Item == SecondarySortDescButton)
         {
             ApplySortOrder(SortOrder.Descending, SortOptions.Secondary);
         }
@@ -116,7 +108,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         {
             Cut();
         }
-        else if (e.Item == S0pjac6MWi)
+        else if (e.Item == PasteButton)
         {
             PasteFromClipboard();
         }
@@ -292,7 +284,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         // stay unreachable.
         if (DefaultActionItemOne.Visibility == BarItemVisibility.Always)
         {
-            OnDefaultActionAsync(this, new ItemClickEventArgs(DefaultActionItemOne, null, MouseButtons.None));
+            m_ItemClick(this, new ItemClickEventArgs(DefaultActionItemOne, null, MouseButtons.None));
         }
     }
 
@@ -300,7 +292,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
     {
         if (DefaultActionItemTwo.Visibility == BarItemVisibility.Always)
         {
-            OnDefaultActionAsync(this, new ItemClickEventArgs(DefaultActionItemTwo, null, MouseButtons.None));
+            m_ItemClick(this, new ItemClickEventArgs(DefaultActionItemTwo, null, MouseButtons.None));
         }
     }
 
@@ -555,9 +547,8 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
             IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
             // Non-short-circuit & is deliberate: RemoveItem must run even when the selection check
             // or IfVisible is false, so the item always leaves the list. An event is raised only
-            // if all three hold. The compare uses RightId, the child side of the link, which may
-            // differ from entity.Id when the panel type sits on the left.
-            bool shouldRaise = ((selectedEntities.Count == 0) ? Guid.Empty : selectedEntities[0].Id) == args.EntityRelation.RightId & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
+            // if all three hold.
+            bool shouldRaise = ((selectedEntities.Count == 0) ? Guid.Empty : selectedEntities[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
             if (shouldRaise)
             {
                 base.RaiseSelectedEntitiesChanged();

@@ -20,9 +20,6 @@ namespace PELDEBEX.Client.Entity
 	public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel
 		where T : IEntityItem
 	{
-		private BarButtonItem SecondarySortDescButton;
-		private BarButtonItem MessageButton;
-		private BarButtonItem OrderButton;
 		private BarButtonItem PasteButton;
 		private BarDockControl secondTopDock;
 		private BarDockControl secondLeftDock;
@@ -68,14 +65,14 @@ namespace PELDEBEX.Client.Entity
 			this.SettingsButton = new BarButtonItem();
 			this.SmsButton = new BarButtonItem();
 			this.BulkEmailButton = new BarButtonItem();
-			this.MessageButton = new BarButtonItem();
+			this.BulkSmsButton = new BarButtonItem();
 			this.AppointmentButton = new BarButtonItem();
 			this.CalendarShareSubItem = new BarSubItem();
 			this.NoteButton = new BarButtonItem();
 			this.RosterButton = new BarButtonItem();
 			this.AddToRosterButton = new BarButtonItem();
 			this.TaskButton = new BarButtonItem();
-			this.OrderButton = new BarButtonItem();
+			this.OpportunityButton = new BarButtonItem();
 			this.EstimateButton = new BarButtonItem();
 			this.InvoiceButton = new BarButtonItem();
 			this.WaybillButton = new BarButtonItem();
@@ -155,14 +152,14 @@ namespace PELDEBEX.Client.Entity
 				this.EmailSubItem,
 				this.SmsButton,
 				this.BulkEmailButton,
-				this.MessageButton,
+				this.BulkSmsButton,
 				this.AppointmentButton,
 				this.CalendarShareSubItem,
 				this.NoteButton,
 				this.RosterButton,
 				this.AddToRosterButton,
 				this.TaskButton,
-				this.OrderButton,
+				this.OpportunityButton,
 				this.EstimateButton,
 				this.InvoiceButton,
 				this.WaybillButton,
@@ -470,12 +467,12 @@ namespace PELDEBEX.Client.Entity
 			this.BulkEmailButton.Id = 12;
 			this.BulkEmailButton.Name = Localization.StringLookup.CAJFBXdvGE(8894);
 			// 
-			// MessageButton
+			// BulkSmsButton
 			// 
-			this.MessageButton.Caption = Localization.StringLookup.CAJFBXdvGE(8932);
-			this.MessageButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
-			this.MessageButton.Id = 89;
-			this.MessageButton.Name = Localization.StringLookup.CAJFBXdvGE(8960);
+			this.BulkSmsButton.Caption = Localization.StringLookup.CAJFBXdvGE(8932);
+			this.BulkSmsButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
+			this.BulkSmsButton.Id = 89;
+			this.BulkSmsButton.Name = Localization.StringLookup.CAJFBXdvGE(8960);
 			// 
 			// AppointmentButton
 			// 
@@ -519,11 +516,11 @@ namespace PELDEBEX.Client.Entity
 			this.TaskButton.Id = 24;
 			this.TaskButton.Name = Localization.StringLookup.CAJFBXdvGE(9616);
 			// 
-			// OrderButton
+			// OpportunityButton
 			// 
-			this.OrderButton.Caption = Localization.StringLookup.CAJFBXdvGE(9644);
-			this.OrderButton.Id = 80;
-			this.OrderButton.Name = Localization.StringLookup.CAJFBXdvGE(9678);
+			this.OpportunityButton.Caption = Localization.StringLookup.CAJFBXdvGE(9644);
+			this.OpportunityButton.Id = 80;
+			this.OpportunityButton.Name = Localization.StringLookup.CAJFBXdvGE(9678);
 			// 
 			// EstimateButton
 			// 
@@ -787,7 +784,7 @@ namespace PELDEBEX.Client.Entity
 				new LinkPersistInfo(this.SmsButton),
 				new LinkPersistInfo(this.DocumentSubItem),
 				new LinkPersistInfo(this.BulkEmailButton),
-				new LinkPersistInfo(this.MessageButton),
+				new LinkPersistInfo(this.BulkSmsButton),
 				new LinkPersistInfo(this.InternetButton),
 				new LinkPersistInfo(this.AppointmentButton, true),
 				new LinkPersistInfo(this.CalendarShareSubItem),
@@ -796,7 +793,7 @@ namespace PELDEBEX.Client.Entity
 				new LinkPersistInfo(this.AddToRosterButton),
 				new LinkPersistInfo(this.TaskButton),
 				new LinkPersistInfo(this.SecondaryTaskButton),
-				new LinkPersistInfo(this.OrderButton),
+				new LinkPersistInfo(this.OpportunityButton),
 				new LinkPersistInfo(this.EstimateButton),
 				new LinkPersistInfo(this.InvoiceButton),
 				new LinkPersistInfo(this.WaybillButton),

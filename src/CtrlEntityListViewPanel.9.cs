@@ -4,7 +4,6 @@ using DevExpress.XtraBars;
 
 using PELDEBEX.ServerCluster.Object;
 
-using PELDEBEX.Client.Framework.Action;
 using PELDEBEX.Client.Framework.Business;
 
 namespace PELDEBEX.Client.Entity
@@ -117,7 +116,7 @@ namespace PELDEBEX.Client.Entity
                 // below.
                 ItemAction.NewBulkEmail(this);
             }
-            else if (e.Item == m_bbiNewBulkSMS)
+            else if (e.Item == BulkSmsButton)
             {
                 ItemAction.NewBulkSMS(this);
             }
@@ -157,7 +156,7 @@ namespace PELDEBEX.Client.Entity
 
             #region Opportunities
 
-            else if (e.Item == m_bbiNewOpportunity)
+            else if (e.Item == OpportunityButton)
                 ItemAction.NewOpportunity(this);
 
             #endregion Opportunities

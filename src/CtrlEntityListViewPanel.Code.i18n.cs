@@ -24,14 +24,9 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         ContactSortAscButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(4866));
         ContactSortDescButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(4930));
         SecondarySortAscButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(4994));
-        // The field name is used as it stands; the entry it holds gets its caption the same way as
-        // the sort buttons around it.
-        p6v7Fkentm.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5074));
-        // Unlike its neighbours, this caption and the next take the lookup result directly without
-        // passing it through LanguageService.GetString, so they show that text unchanged rather
-        // than the translation chosen for the current language.
-        PrioritySortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(5154);
-        PrioritySortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(5196);
+        SecondarySortDescButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5074));
+        PrioritySortAscButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5154));
+        PrioritySortDescButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5196));
         DisplaySubItem.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5240));
         DisplayNameButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5286));
         DisplayCaptionButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5352));

@@ -98,7 +98,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
     private BarDockControl auxRightDock;
     private BarButtonItem SecondaryTaskButton;
     private BarButtonItem SmsButton;
-    private BarButtonItem MessageButton;
+    private BarButtonItem BulkSmsButton;
     private BarButtonItem MassEmailButton;
     private BarButtonItem BirthdayAlarmButton;
     /// <summary>
@@ -113,6 +113,10 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
     private RemoveEntityItemEventHandler RemoveEntityItemHandler;
     private UpdateEntityItemEventHandler UpdateEntityItemHandler;
     private AddEntityItemEventHandler AddEntityItemHandler;
+    /// <summary>The name this panel subscribes to the host's events under.</summary>
+    private const string ADDCONTACTNAME = "CtrlEntityListViewPanel";
+    /// <summary>The module that takes SMS messages dropped onto a record.</summary>
+    private const string MODULE_NAME = PELDEBEX.ServerCluster.Module.ModuleId.SMS;
 
     #endregion
 
@@ -133,7 +137,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         // controls they refer to.
         ConfigureToolbarState();
 
-        InitializePropertyHandlers();
+        InitListViewEvents();
 
         RegisterDropTargets();
     }

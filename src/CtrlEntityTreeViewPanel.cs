@@ -4,8 +4,6 @@ using DevExpress.XtraBars;
 
 using PELDEBEX.ServerCluster.Object;
 
-using PELDEBEX.Client.Framework.Action;
-using PELDEBEX.Client.Framework.Interface.Action;
 namespace PELDEBEX.Client.Entity
 {
     /// <summary>

@@ -29,10 +29,10 @@ namespace PELDEBEX.Client.Entity
 
         public void LoadEntities()
         {
-            // Rebuilding the map drops ids from an earlier load, but the list's own items are not
-            // cleared here, so a second call appends after the old rows and the stored indexes
-            // still point at the new rows.
+            // The map and the list's rows are rebuilt together, so a second call replaces the rows
+            // of an earlier load.
             m_items = new Dictionary<Guid, int>();
+            this.m_chkList.Items.Clear();
             IEnumerable<IEntityItem> items = _loadItems();
             if (items == null) return;
             items = from Item in items orderby Item.Name select Item;
@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Entity
         }
     }
 
-    public class ctrlEntityTreeViewPanel : ctrlTreeViewPanel
+    public class ctrlEntityTreeViewPanel : CtrlTreeViewPanel
     {
         public ctrlEntityTreeViewPanel()
         {
