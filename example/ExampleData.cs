@@ -67,14 +67,14 @@ namespace Example
             Carol = new ContactItem { FirstName = "Carol", LastName = "Cook", TypeName = "Customer", CreateTime = DateTime.Today.AddDays(-2), IfDisabled = true };
             Dave = new ContactItem { FirstName = "Dave", LastName = "Diaz", EmailAddress = "dave@globex.example" };
             Website = new ProjectItem { Name = "New website", Status = "Open", PercentComplete = 10 };
-            foreach (var item in new IEntityItem[] { me, User, Acme, Globex, Alice, Bob, Carol, Dave, Website })
+            Global.LoginUserId = User.Id;
+            foreach (var item in new IEntityItem[] { User, me, Acme, Globex, Alice, Bob, Carol, Dave, Website })
                 CommonDB.Add(null, item);
             foreach (var contact in new[] { Alice, Bob, Carol })
                 EntityRelationDB.Link(null, Acme.Entity, contact.Entity, EntityRelationType.Member);
             EntityRelationDB.Link(null, Globex.Entity, Dave.Entity, EntityRelationType.Member);
             EntityRelationDB.Link(null, User.Entity, Website.Entity, EntityRelationType.Member);
 
-            Global.LoginUserId = User.Id;
             Global.FormConfigs = new List<FormConfig>
             {
                 new FormConfig { Label = "https://www.google.com/search", MenuDisplayName = "Search the web", ShowInContextMenu = true, MenuTypes = { EntityType.Contact } },

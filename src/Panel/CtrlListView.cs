@@ -63,6 +63,7 @@ namespace PELDEBEX.Client.Entity
         private readonly ISinglePanel panel;
         private readonly List<IListViewBindItem> allItems = new List<IListViewBindItem>();
         private bool showDisabled;
+        private IComparer<IEntityItem> comparer;
         /// <summary>Set while the list changes its own rows; the panel tells of selection changes those make.</summary>
         private bool changingRows;
 
@@ -84,7 +85,7 @@ namespace PELDEBEX.Client.Entity
 
         internal void SetItems(IEnumerable<IListViewBindItem> items, EntityComparer comparer)
         {
-            ListViewItemSorter = comparer;
+            this.comparer = comparer;
             allItems.Clear();
             allItems.AddRange(items);
             Refill();
@@ -125,7 +126,7 @@ namespace PELDEBEX.Client.Entity
             return true;
         }
 
-        public void SortAndResetPrevSelectedIndices() => Sort();
+        public void SortAndResetPrevSelectedIndices() => Refill();
 
         public void ChangeDisplayText()
         {
@@ -172,20 +173,20 @@ namespace PELDEBEX.Client.Entity
 
         private IListViewBindItem Find(Guid id) => allItems.FirstOrDefault(item => item.EntityItem.Id == id);
 
-        /// <summary>Lists the rows the show-disabled choice lets through, sorted, keeping the selection.</summary>
+        /// <summary>Lists the rows the show-disabled choice lets through, in the comparer's order, keeping the selection.</summary>
         private void Refill()
         {
             var selected = SelectedEntities.Select(entity => entity.Id).ToList();
             changingRows = true;
             BeginUpdate();
             Items.Clear();
-            foreach (var item in allItems.Where(item => showDisabled || !item.EntityItem.IfDisabled))
+            foreach (var item in allItems.Where(item => showDisabled || !item.EntityItem.IfDisabled).OrderBy(item => item.EntityItem, comparer))
             {
                 var row = (ListViewItem)item;
+                item.RefreshText();
                 Items.Add(row);
                 row.Selected = selected.Contains(item.EntityItem.Id);
             }
-            Sort();
             EndUpdate();
             changingRows = false;
         }
