@@ -103,14 +103,17 @@ namespace PELDEBEX.Client.Entity
             Refill();
         }
 
-        /// <summary>Shows the record's new data when it is listed.</summary>
+        /// <summary>Shows the record's new data when it is listed; a selected record's change is told as a selection change.</summary>
         public void UpdateItem(IListViewBindItem item)
         {
             var listed = Find(item.EntityItem.Id);
             if (listed == null)
                 return;
+            var selected = ((ListViewItem)listed).Selected;
             listed.EntityItem = item.EntityItem;
             Refill();
+            if (selected)
+                RaiseSelectedEntitiesChanged();
         }
 
         /// <summary>Removes the record's row; false when it was not listed.</summary>
