@@ -20,18 +20,21 @@ namespace PELDEBEX.Client.Entity.ItemForm
     }
 
     /// <summary>Lists groups of cached records that share a name (case-insensitive, trimmed); Merge opens FrmMerge on one.</summary>
-    internal class FrmDuplicateManager : Form
+    internal class FrmDuplicateManager : DialogForm
     {
         private readonly Type type;
-        private Label lblDuplicates;
-        private ListBox lstDuplicates;
-        private Button btnMerge;
-        private Button btnClose;
+        private readonly ListBox lstDuplicates = new ListBox { Name = "lstDuplicates", IntegralHeight = false };
+        private readonly Button btnMerge;
 
-        public FrmDuplicateManager(Type type)
+        public FrmDuplicateManager(Type type) : base("Duplicate records", 380, 333, new Size(280, 200))
         {
             this.type = type;
-            InitializeComponent();
+            StartPosition = FormStartPosition.Manual;
+            AddBody("&Records that share a name:", lstDuplicates);
+            btnMerge = AddButton("btnMerge", "&Merge...", DialogResult.None, OnMergeClick);
+            AddButton("btnClose", "Close", DialogResult.Cancel, (sender, e) => Close());
+            lstDuplicates.SelectedIndexChanged += (sender, e) => UpdateButtons();
+            lstDuplicates.DoubleClick += OnMergeClick;
             LoadGroups();
         }
 
@@ -70,62 +73,6 @@ namespace PELDEBEX.Client.Entity.ItemForm
                     LoadGroups();
             };
             frmMerge.Show(this);
-        }
-
-        private void InitializeComponent()
-        {
-            lblDuplicates = new Label();
-            lstDuplicates = new ListBox();
-            btnMerge = new Button();
-            btnClose = new Button();
-            SuspendLayout();
-
-            lblDuplicates.Name = "lblDuplicates";
-            lblDuplicates.Text = "&Records that share a name:";
-            lblDuplicates.AutoSize = true;
-            lblDuplicates.Location = new Point(12, 9);
-            lblDuplicates.TabIndex = 0;
-
-            lstDuplicates.Name = "lstDuplicates";
-            lstDuplicates.IntegralHeight = false;
-            lstDuplicates.Location = new Point(12, 28);
-            lstDuplicates.Size = new Size(356, 256);
-            lstDuplicates.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            lstDuplicates.TabIndex = 1;
-            lstDuplicates.SelectedIndexChanged += (sender, e) => UpdateButtons();
-            lstDuplicates.DoubleClick += OnMergeClick;
-
-            btnMerge.Name = "btnMerge";
-            btnMerge.Text = "&Merge...";
-            btnMerge.Location = new Point(212, 296);
-            btnMerge.Size = new Size(75, 25);
-            btnMerge.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnMerge.TabIndex = 2;
-            btnMerge.Click += OnMergeClick;
-
-            btnClose.Name = "btnClose";
-            btnClose.Text = "Close";
-            btnClose.Location = new Point(293, 296);
-            btnClose.Size = new Size(75, 25);
-            btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnClose.DialogResult = DialogResult.Cancel;
-            btnClose.TabIndex = 3;
-            btnClose.Click += (sender, e) => Close();
-
-            Text = "Duplicate records";
-            ClientSize = new Size(380, 333);
-            MinimumSize = new Size(280, 200);
-            StartPosition = FormStartPosition.Manual;
-            ShowInTaskbar = false;
-            MinimizeBox = false;
-            AcceptButton = btnMerge;
-            CancelButton = btnClose;
-            Controls.Add(lblDuplicates);
-            Controls.Add(lstDuplicates);
-            Controls.Add(btnMerge);
-            Controls.Add(btnClose);
-            ResumeLayout(false);
-            PerformLayout();
         }
 
         /// <summary>One group of records with the same name, shown as "Name (n)".</summary>

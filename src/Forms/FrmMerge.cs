@@ -16,16 +16,18 @@ namespace PELDEBEX.Client.Entity.ItemForm
     /// Merges records into the one the user keeps: the others' links move to it, then the others
     /// are removed.
     /// </summary>
-    public class FrmMerge : Form
+    public class FrmMerge : DialogForm
     {
-        private Label lblRecords;
-        private ListBox lstRecords;
-        private Button btnMerge;
-        private Button btnCancel;
+        private readonly ListBox lstRecords = new ListBox { Name = "lstRecords", IntegralHeight = false };
+        private readonly Button btnMerge;
 
-        public FrmMerge()
+        public FrmMerge() : base("Merge records", 440, 273, new Size(320, 200))
         {
-            InitializeComponent();
+            StartPosition = FormStartPosition.Manual;
+            AddBody("&Choose the record to keep; the others are merged into it and removed:", lstRecords);
+            btnMerge = AddButton("btnMerge", "&Merge", DialogResult.None, OnMergeClick);
+            AddButton("btnCancel", "Cancel", DialogResult.Cancel, (sender, e) => Close());
+            lstRecords.SelectedIndexChanged += (sender, e) => UpdateButtons();
             UpdateButtons();
         }
 
@@ -69,61 +71,6 @@ namespace PELDEBEX.Client.Entity.ItemForm
             }
             DialogResult = DialogResult.OK;
             Close();
-        }
-
-        private void InitializeComponent()
-        {
-            lblRecords = new Label();
-            lstRecords = new ListBox();
-            btnMerge = new Button();
-            btnCancel = new Button();
-            SuspendLayout();
-
-            lblRecords.Name = "lblRecords";
-            lblRecords.Text = "&Choose the record to keep; the others are merged into it and removed:";
-            lblRecords.AutoSize = true;
-            lblRecords.Location = new Point(12, 9);
-            lblRecords.TabIndex = 0;
-
-            lstRecords.Name = "lstRecords";
-            lstRecords.IntegralHeight = false;
-            lstRecords.Location = new Point(12, 28);
-            lstRecords.Size = new Size(416, 196);
-            lstRecords.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            lstRecords.TabIndex = 1;
-            lstRecords.SelectedIndexChanged += (sender, e) => UpdateButtons();
-
-            btnMerge.Name = "btnMerge";
-            btnMerge.Text = "&Merge";
-            btnMerge.Location = new Point(272, 236);
-            btnMerge.Size = new Size(75, 25);
-            btnMerge.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnMerge.TabIndex = 2;
-            btnMerge.Click += OnMergeClick;
-
-            btnCancel.Name = "btnCancel";
-            btnCancel.Text = "Cancel";
-            btnCancel.Location = new Point(353, 236);
-            btnCancel.Size = new Size(75, 25);
-            btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.TabIndex = 3;
-            btnCancel.Click += (sender, e) => Close();
-
-            Text = "Merge records";
-            ClientSize = new Size(440, 273);
-            MinimumSize = new Size(320, 200);
-            StartPosition = FormStartPosition.Manual;
-            ShowInTaskbar = false;
-            MinimizeBox = false;
-            AcceptButton = btnMerge;
-            CancelButton = btnCancel;
-            Controls.Add(lblRecords);
-            Controls.Add(lstRecords);
-            Controls.Add(btnMerge);
-            Controls.Add(btnCancel);
-            ResumeLayout(false);
-            PerformLayout();
         }
 
         /// <summary>A listed record, shown with what tells duplicates apart.</summary>

@@ -3,74 +3,27 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Microsoft.Extensions.Logging;
+using PELDEBEX.Client.Entity.ItemForm;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Library.FormLibrary
 {
     /// <summary>Shows the records' details as text and prints them.</summary>
-    public class FrmPrintEntity : Form
+    public class FrmPrintEntity : DialogForm
     {
         private static readonly ILogger logger = AppLogger.CreateLogger(typeof(FrmPrintEntity));
 
-        private TextBox txtDetails;
-        private Button btnPrint;
-        private Button btnClose;
+        private readonly TextBox txtDetails = new TextBox { Name = "txtDetails", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false };
         private string remainingText;
 
         /// <summary>Shows the text of the page made by PrintWorker.</summary>
-        public FrmPrintEntity(string html)
+        public FrmPrintEntity(string html) : base("Print details", 520, 413, new Size(300, 200))
         {
-            InitializeComponent();
+            AddBody(null, txtDetails);
+            AddButton("btnPrint", "&Print...", DialogResult.None, OnPrintClick);
+            AddButton("btnClose", "Close", DialogResult.Cancel);
             txtDetails.Text = HtmlUtils.GetInnerText(html ?? string.Empty);
             txtDetails.Select(0, 0);
-        }
-
-        private void InitializeComponent()
-        {
-            txtDetails = new TextBox();
-            btnPrint = new Button();
-            btnClose = new Button();
-            SuspendLayout();
-
-            txtDetails.Name = "txtDetails";
-            txtDetails.Multiline = true;
-            txtDetails.ReadOnly = true;
-            txtDetails.ScrollBars = ScrollBars.Both;
-            txtDetails.WordWrap = false;
-            txtDetails.Location = new Point(12, 12);
-            txtDetails.Size = new Size(496, 352);
-            txtDetails.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            txtDetails.TabIndex = 0;
-
-            btnPrint.Name = "btnPrint";
-            btnPrint.Text = "&Print...";
-            btnPrint.Location = new Point(352, 376);
-            btnPrint.Size = new Size(75, 25);
-            btnPrint.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnPrint.TabIndex = 1;
-            btnPrint.Click += OnPrintClick;
-
-            btnClose.Name = "btnClose";
-            btnClose.Text = "Close";
-            btnClose.Location = new Point(433, 376);
-            btnClose.Size = new Size(75, 25);
-            btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnClose.DialogResult = DialogResult.Cancel;
-            btnClose.TabIndex = 2;
-
-            Text = "Print details";
-            ClientSize = new Size(520, 413);
-            MinimumSize = new Size(300, 200);
-            StartPosition = FormStartPosition.CenterParent;
-            ShowInTaskbar = false;
-            MinimizeBox = false;
-            AcceptButton = btnPrint;
-            CancelButton = btnClose;
-            Controls.Add(txtDetails);
-            Controls.Add(btnPrint);
-            Controls.Add(btnClose);
-            ResumeLayout(false);
-            PerformLayout();
         }
 
         private void OnPrintClick(object sender, EventArgs e)
