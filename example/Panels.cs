@@ -8,39 +8,38 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace Example
 {
-    /// <summary>The host's part: list panels of the library for one record type each.</summary>
-    public class ContactListPanel : CtrlEntityListViewPanel<ContactItem>
+    /// <summary>The host's part: a list panel of the library for one record type, over the records linked to its parent.</summary>
+    public abstract class RecordListPanel<T> : CtrlEntityListViewPanel<T> where T : IEntityItem
     {
-        public ContactListPanel(IMultiPanel parent) : base(parent)
+        protected RecordListPanel(IMultiPanel parent) : base(parent)
         {
             ExampleData.OfferAllMenus(PanelMenus);
         }
 
-        public override EntityType PanelEntityType => EntityType.Contact;
-
-        protected override IList<ContactItem> _LoadEntities(IEntityItem entityItem, EntityRelationType relationType)
+        protected override IList<T> _LoadEntities(IEntityItem entityItem, EntityRelationType relationType)
         {
-            return ExampleData.Linked<ContactItem>(entityItem, EntityType.Contact, relationType);
+            return ExampleData.Linked<T>(entityItem, PanelEntityType, relationType);
         }
 
         protected override DragDropEffects _GetDropEffect(object dropObj, IEntityItem destItem) => DragDropEffects.Move | DragDropEffects.Copy;
     }
 
-    public class ProjectListPanel : CtrlEntityListViewPanel<ProjectItem>
+    public class ContactListPanel : RecordListPanel<ContactItem>
+    {
+        public ContactListPanel(IMultiPanel parent) : base(parent)
+        {
+        }
+
+        public override EntityType PanelEntityType => EntityType.Contact;
+    }
+
+    public class ProjectListPanel : RecordListPanel<ProjectItem>
     {
         public ProjectListPanel(IMultiPanel parent) : base(parent)
         {
-            ExampleData.OfferAllMenus(PanelMenus);
         }
 
         public override EntityType PanelEntityType => EntityType.Project;
-
-        protected override IList<ProjectItem> _LoadEntities(IEntityItem entityItem, EntityRelationType relationType)
-        {
-            return ExampleData.Linked<ProjectItem>(entityItem, EntityType.Project, relationType);
-        }
-
-        protected override DragDropEffects _GetDropEffect(object dropObj, IEntityItem destItem) => DragDropEffects.Move | DragDropEffects.Copy;
     }
 
     /// <summary>A checked list of all cached companies.</summary>

@@ -38,7 +38,7 @@ namespace PELDEBEX.Client.Entity
     public static class ItemAction
     {
         public static void AddItem(ISinglePanel panel) => AddItem(panel, panel.PanelEntityType);
-        public static void AddItem(ISinglePanel panel, EntityType entityType) => Actions.PerformAction(Actions.NewEntity, "", panel, new ItemActionArgs(entityType, new List<IEntityItem>(), panel.ParentEntity));
+        public static void AddItem(ISinglePanel panel, EntityType entityType) => NewEntity(panel, entityType, panel.ParentEntity);
         public static void EditItem(ISinglePanel panel) => Hand(Actions.OpenEntity, panel);
         public static void NewEmail(ISinglePanel panel) => Hand(Actions.NewEmail, panel);
         public static void NewSMS(ISinglePanel panel) => Hand(Actions.NewSMS, panel);
@@ -63,10 +63,7 @@ namespace PELDEBEX.Client.Entity
         public static void ShowSummary(ISinglePanel panel) => Hand(Actions.ShowSummary, panel);
 
         /// <summary>A new record of the type, made by the record editor in the selected project.</summary>
-        public static void AddEntityToProject(ISinglePanel panel, EntityType entityType)
-        {
-            Actions.PerformAction(Actions.NewEntity, "", panel, new ItemActionArgs(entityType, new List<IEntityItem>(), panel.SelectedEntities.FirstOrDefault()));
-        }
+        public static void AddEntityToProject(ISinglePanel panel, EntityType entityType) => NewEntity(panel, entityType, panel.SelectedEntities.FirstOrDefault());
 
         /// <summary>Deletes the selected records, or only unlinks them from the panel's parent.</summary>
         public static void DeleteItem(ISinglePanel panel, bool unlinkOnly)
@@ -113,6 +110,12 @@ namespace PELDEBEX.Client.Entity
         public static void Facebook(ISinglePanel panel) => Browse(panel, entity => "https://www.facebook.com/search/top?q=" + Uri.EscapeDataString(entity.Name));
         public static void Twitter(ISinglePanel panel) => Browse(panel, entity => "https://twitter.com/search?q=" + Uri.EscapeDataString(entity.Name));
         public static void LinkedIn(ISinglePanel panel) => Browse(panel, entity => "https://www.linkedin.com/search/results/all/?keywords=" + Uri.EscapeDataString(entity.Name));
+
+        /// <summary>Asks the record editor for a new record of the type under the parent.</summary>
+        private static void NewEntity(ISinglePanel panel, EntityType entityType, IEntityItem parent)
+        {
+            Actions.PerformAction(Actions.NewEntity, "", panel, new ItemActionArgs(entityType, new List<IEntityItem>(), parent));
+        }
 
         private static void Hand(string actionName, ISinglePanel panel, object value = null)
         {
