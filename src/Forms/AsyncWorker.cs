@@ -21,32 +21,19 @@ namespace PELDEBEX.Client.Framework
         public event WorkerCompletedHandler<TResult> WorkerCompleted;
         public event WorkerExceptionHandler WorkerException;
 
-        /// <summary>Does the work; showProgress shows the owner's wait cursor meanwhile.</summary>
+        /// <summary>Does the work. showProgress and owner are for a progress display of the host's; the panels ask for none.</summary>
         public void Run(TArgs args, bool inBackground, bool showProgress, IWin32Window owner)
         {
-            var control = showProgress ? owner as Control : null;
-            SetWaitCursor(control, true);
             if (!inBackground)
             {
-                Cursor cursor = null;
-                if (showProgress)
-                {
-                    cursor = Cursor.Current;
-                    Cursor.Current = Cursors.WaitCursor;
-                }
-                Work(args, () =>
-                {
-                    SetWaitCursor(control, false);
-                    if (showProgress)
-                        Cursor.Current = cursor;
-                });
+                Work(args);
                 return;
             }
             ThreadPool.QueueUserWorkItem(state =>
             {
                 try
                 {
-                    Work(args, () => SetWaitCursor(control, false));
+                    Work(args);
                 }
                 catch (Exception e)
                 {
@@ -58,8 +45,8 @@ namespace PELDEBEX.Client.Framework
 
         protected abstract TResult DoWork(TArgs args);
 
-        /// <summary>Runs DoWork, calls done, then raises the matching event.</summary>
-        private void Work(TArgs args, System.Action done)
+        /// <summary>Runs DoWork, then raises the matching event; a failure nobody handles is logged.</summary>
+        private void Work(TArgs args)
         {
             TResult value;
             try
@@ -68,27 +55,13 @@ namespace PELDEBEX.Client.Framework
             }
             catch (Exception e)
             {
-                done();
-                var handler = WorkerException;
-                if (handler == null)
+                if (WorkerException == null)
                     AppLogger.CreateLogger(GetType()).LogError(e, "The worker failed");
                 else
-                    handler(this, e);
+                    WorkerException(this, e);
                 return;
             }
-            done();
             WorkerCompleted?.Invoke(this, true, value);
-        }
-
-        /// <summary>Sets or clears the owner's wait cursor, on the owner's thread.</summary>
-        private static void SetWaitCursor(Control control, bool on)
-        {
-            if (control == null || control.IsDisposed)
-                return;
-            if (!control.InvokeRequired)
-                control.UseWaitCursor = on;
-            else if (control.IsHandleCreated)
-                control.BeginInvoke(new MethodInvoker(() => control.UseWaitCursor = on));
         }
     }
 }
