@@ -50,27 +50,37 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     using PELDEBEX.Client.Global;
 
-    /// <summary>The client's in-memory record cache.</summary>
+    /// <summary>
+    /// The client's in-memory record cache. Workers change it off the UI thread: the data is
+    /// locked, the events are raised outside the lock.
+    /// </summary>
     public static class CommonDB
     {
         private static readonly Dictionary<Entity, IEntityItem> items = new Dictionary<Entity, IEntityItem>();
 
         public static IEntityItem GetEntityItem(Entity entity)
         {
-            return entity != null && items.TryGetValue(entity, out var item) ? item : null;
+            lock (items)
+                return entity != null && items.TryGetValue(entity, out var item) ? item : null;
         }
 
-        public static IEnumerable<IEntityItem> List(EntityType entityType) => items.Values.Where(item => item.EntityType == entityType).ToList();
+        public static IEnumerable<IEntityItem> List(EntityType entityType)
+        {
+            lock (items)
+                return items.Values.Where(item => item.EntityType == entityType).ToList();
+        }
 
         public static void Add(object sender, IEntityItem item, IEntityItem parent = null)
         {
-            items[item.Entity] = item;
+            lock (items)
+                items[item.Entity] = item;
             EntityItemEvents.RaiseAdd(sender, item, parent);
         }
 
         public static void Update(object sender, IEntityItem item)
         {
-            items[item.Entity] = item;
+            lock (items)
+                items[item.Entity] = item;
             EntityItemEvents.RaiseUpdate(sender, item);
         }
 
@@ -81,13 +91,15 @@ namespace PELDEBEX.Client.Access.Cache.Shared
             {
                 EntityRelationDB.Unlink(sender, relation);
             }
-            items.Remove(item.Entity);
+            lock (items)
+                items.Remove(item.Entity);
             EntityItemEvents.RaiseRemove(sender, item, null);
         }
 
         public static void Clear()
         {
-            items.Clear();
+            lock (items)
+                items.Clear();
             EntityRelationDB.Clear();
         }
     }
@@ -126,45 +138,59 @@ namespace PELDEBEX.Client.Access.Cache.Shared
         public static Guid[] ListAllIds(EntityType leftType, Guid leftId, EntityType rightType, EntityRelationType relationType)
         {
             var ids = new List<Guid>();
-            foreach (var relation in relations.Where(r => r.Type == relationType))
+            lock (relations)
             {
-                if (relation.LeftType == leftType && relation.LeftId == leftId && relation.RightType == rightType)
-                    ids.Add(relation.RightId);
-                else if (relation.RightType == leftType && relation.RightId == leftId && relation.LeftType == rightType)
-                    ids.Add(relation.LeftId);
+                foreach (var relation in relations.Where(r => r.Type == relationType))
+                {
+                    if (relation.LeftType == leftType && relation.LeftId == leftId && relation.RightType == rightType)
+                        ids.Add(relation.RightId);
+                    else if (relation.RightType == leftType && relation.RightId == leftId && relation.LeftType == rightType)
+                        ids.Add(relation.LeftId);
+                }
             }
             return ids.Distinct().ToArray();
         }
 
         public static IList<EntityRelationItem> ListRelations(Entity entity)
         {
-            return relations.Where(r => new Entity(r.LeftType, r.LeftId) == entity || new Entity(r.RightType, r.RightId) == entity).ToList();
+            lock (relations)
+                return relations.Where(r => new Entity(r.LeftType, r.LeftId) == entity || new Entity(r.RightType, r.RightId) == entity).ToList();
         }
 
         /// <summary>Links parent and child; a link that exists already is left as it is.</summary>
         public static void Link(object sender, Entity parent, Entity child, EntityRelationType relationType)
         {
-            if (Find(parent, child, relationType) != null)
-                return;
             var relation = new EntityRelationItem(parent.EntityType, parent.Id, child.EntityType, child.Id, relationType);
-            relations.Add(relation);
+            lock (relations)
+            {
+                if (Find(parent, child, relationType) != null)
+                    return;
+                relations.Add(relation);
+            }
             EntityRelationEvents.RaiseNewLink(sender, relation);
         }
 
         public static void Unlink(object sender, Entity parent, Entity child, EntityRelationType relationType)
         {
-            var relation = Find(parent, child, relationType);
+            EntityRelationItem relation;
+            lock (relations)
+                relation = Find(parent, child, relationType);
             if (relation != null)
                 Unlink(sender, relation);
         }
 
         internal static void Unlink(object sender, EntityRelationItem relation)
         {
-            relations.Remove(relation);
+            lock (relations)
+                relations.Remove(relation);
             EntityRelationEvents.RaiseRemoveLink(sender, relation);
         }
 
-        internal static void Clear() => relations.Clear();
+        internal static void Clear()
+        {
+            lock (relations)
+                relations.Clear();
+        }
 
         private static EntityRelationItem Find(Entity parent, Entity child, EntityRelationType relationType)
         {
