@@ -136,13 +136,14 @@ namespace PELDEBEX.Client.Entity
             CtrlListView.ParentEntity = parentEntity;
             CtrlListView.ParentRelation = parentRelation;
             var items = _LoadItems(parentEntity, parentRelation) ?? new List<IEntityItem>();
+            var comparer = _GetEntityComparer();
             CtrlListView.SetItems(items.Select(item =>
             {
                 var bindItem = _NewBindItem();
                 bindItem.EntityItem = item;
-                bindItem.EntityComparer = _GetEntityComparer();
+                bindItem.EntityComparer = comparer;
                 return bindItem;
-            }), _GetEntityComparer());
+            }), comparer);
             _SetButtons(true);
         }
 
