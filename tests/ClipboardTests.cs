@@ -8,6 +8,7 @@ using Example;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.DragDrop;
 using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Base;
 using PELDEBEX.Client.Framework.Calendar.Action.EventArgs;
 using PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs;
 using PELDEBEX.Client.Framework.DragDrop;
@@ -31,11 +32,12 @@ namespace Tests
             Clipboard.SetDataObject(data, true);
         }
 
-        /// <summary>Drags the data over the panel's empty space and drops it; returns the effect the panel offered.</summary>
-        private static DragDropEffects Drop(ContactListPanel panel, IDataObject data)
+        /// <summary>Drags the data over the named row, else the panel's empty space, and drops it; returns the effect the panel offered.</summary>
+        private static DragDropEffects Drop(ContactListPanel panel, IDataObject data, string row = null)
         {
             var listView = panel.CtrlListView;
-            var point = listView.PointToScreen(new Point(listView.Width - 5, listView.Height - 5));
+            var bounds = listView.Items.Cast<ListViewItem>().FirstOrDefault(item => item.Text == row)?.Bounds;
+            var point = listView.PointToScreen(bounds == null ? new Point(listView.Width - 5, listView.Height - 5) : new Point(bounds.Value.X + 5, bounds.Value.Y + 5));
             var e = new DragEventArgs(data, 0, point.X, point.Y, DragDropEffects.All, DragDropEffects.None);
             Invoke(listView, "OnDragOver", e);
             if (e.Effect != DragDropEffects.None)
@@ -132,8 +134,6 @@ namespace Tests
             yield return new object[] { Of(new SMSMainListView()), "MenuEvent_CategoryText_ItemClickPaste" };
             yield return new object[] { Of(new NewScanEventArgs { FileName = "page.png" }), Actions.EventPasteScan };
             yield return new object[] { Of(new DepotItem { FileName = "offer.pdf" }), Actions.EventPasteSchedule };
-            yield return new object[] { new UrlTextDragItem("https://acme.example"), Actions.BrowseWebsite };
-            yield return new object[] { new OleFileDragItem(new[] { "/tmp/offer.pdf" }), Actions.EventPasteScan };
         }
 
         [Theory]
@@ -144,6 +144,32 @@ namespace Tests
             Select(Main.AcmeContacts, "Alice Archer");
             Click(Main.AcmeContacts, "PasteButton");
             Assert.Equal(action, Module.Received.Last().Action);
+        }
+    
+        [Fact]
+        public void FilesAndWebAddressesFromTheDesktopGoToTheirModuleWithTheRecord()
+        {
+            var files = new DataObject(DataFormats.FileDrop, new[] { "/tmp/offer.pdf", "/tmp/plan.png" });
+            Assert.NotEqual(DragDropEffects.None, Drop(Main.AcmeContacts, files, "Bob Baker"));
+            var scan = (PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.AssociateEventArgs)Module.Received.Last().Args;
+            Assert.Equal(Actions.EventPasteScan, Module.Received.Last().Action);
+            Assert.Equal(new[] { "/tmp/offer.pdf", "/tmp/plan.png" }, ((OleFileDragItem)scan.Dropped).Files);
+            Assert.Equal("Bob Baker", scan.DestItem.Name);
+
+            Clipboard.SetDataObject(files, true);
+            Select(Main.AcmeContacts, "Alice Archer");
+            var menu = OpenMenu(Main.AcmeContacts);
+            Assert.Equal("2 files", MenuEntry(menu, Item(Main.AcmeContacts, "PasteButton")).Text);
+            menu.Close();
+            Click(Main.AcmeContacts, "PasteButton");
+            Assert.Equal("Alice Archer", ((PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.AssociateEventArgs)Module.Received.Last().Args).DestItem.Name);
+
+            Assert.NotEqual(DragDropEffects.None, Drop(Main.AcmeContacts, new DataObject(DataFormats.UnicodeText, "https://acme.example/offer"), "Bob Baker"));
+            var browse = (LoadFormArgs)Module.Received.Last().Args;
+            Assert.Equal(Actions.BrowseWebsite, Module.Received.Last().Action);
+            Assert.Equal("https://acme.example/offer", browse.Url);
+            Assert.Equal(ExampleData.Bob.Entity, browse.Entity);
+            Assert.Equal(DragDropEffects.None, Drop(Main.AcmeContacts, new DataObject(DataFormats.UnicodeText, "Acme offer"), "Bob Baker"));
         }
     }
 }

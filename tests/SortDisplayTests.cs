@@ -82,7 +82,7 @@ namespace Tests
             var reopened = Reopened();
             Assert.True(Down(reopened, "DisplayCaptionButton"));
             Assert.True(Down(reopened, "ShowAllItem"));
-            Assert.Contains("[Supplier] Alice Archer\nalice@acme.example", Rows(reopened));
+            Assert.Equal("[Supplier] Alice Archer\nalice@acme.example", Rows(reopened)[0]);
         }
 
         [Fact]
@@ -93,8 +93,10 @@ namespace Tests
             OpenMenu(Main.AcmeContacts).Close();
             Assert.True(Down(Main.AcmeContacts, "ShowDisabledButton"));
             Assert.False(Down(Main.Projects, "ShowDisabledButton"));
+            Select(Main.AcmeContacts, "Carol Cook");
             Click(Main.AcmeContacts, "ShowDisabledButton");
             Assert.Equal(new[] { "Alice Archer", "Bob Baker" }, Rows(Main.AcmeContacts));
+            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "DefaultActionItemOne").Visibility);
             Click(Main.AcmeContacts, "ShowDisabledButton");
 
             var reopened = Reopened();

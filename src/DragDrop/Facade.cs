@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PELDEBEX.Client.Entity;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.DragItems;
+using PELDEBEX.Client.Framework.Windows.DragItems;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.DragDrop
@@ -127,7 +128,7 @@ namespace PELDEBEX.Client.DragDrop
             var registration = Match(control, Clipboard.GetDataObject(), DragDropAction.None, out var item);
             if (registration == null)
                 return null;
-            int count = (item as IDragItem)?.Count ?? 1;
+            int count = (item as IDragItem)?.Count ?? (item as OleFileDragItem)?.Files.Length ?? 1;
             var name = count == 1 ? registration.Singular : registration.Plural;
             if (name == null && item is EntityDragItem entityDragItem)
                 name = PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(entityDragItem.EntityType, count == 1, false);
@@ -147,14 +148,30 @@ namespace PELDEBEX.Client.DragDrop
             item = null;
             if (data == null)
                 return null;
-            var candidates = registrations.Where(registration => registration.Control == control && data.GetDataPresent(registration.Type))
+            var candidates = registrations.Where(registration => registration.Control == control && Extract(data, registration.Type) != null)
                 .OrderByDescending(registration => registration.Priority).ToList();
             var match = candidates.FirstOrDefault(registration => registration.Action == action)
                 ?? candidates.FirstOrDefault(registration => registration.Action == DragDropAction.None)
                 ?? candidates.FirstOrDefault();
             if (match != null)
-                item = data.GetData(match.Type);
+                item = Extract(data, match.Type);
             return match;
+        }
+
+        /// <summary>
+        /// The data as the registered type, else null. Files and web addresses from outside the
+        /// program come in the desktop's formats and are handed on in their drag items.
+        /// </summary>
+        private static object Extract(IDataObject data, Type type)
+        {
+            if (data.GetDataPresent(type))
+                return data.GetData(type);
+            if (type == typeof(OleFileDragItem) && data.GetData(DataFormats.FileDrop) is string[] files)
+                return new OleFileDragItem(files);
+            if (type == typeof(UrlTextDragItem) && Uri.TryCreate(data.GetData(DataFormats.UnicodeText) as string, UriKind.Absolute, out var url)
+                && (url.Scheme == Uri.UriSchemeHttp || url.Scheme == Uri.UriSchemeHttps))
+                return new UrlTextDragItem(url.OriginalString);
+            return null;
         }
 
         private static IDragParam CreateParam(Control control, DragEventArgs e)

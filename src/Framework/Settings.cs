@@ -93,7 +93,7 @@ namespace PELDEBEX.Client.Config
                 default: result = 0; break;
             }
             if (result == 0)
-                result = string.Compare(GetDisplayText(x), GetDisplayText(y), StringComparison.CurrentCultureIgnoreCase);
+                result = string.Compare(x.Name, y.Name, StringComparison.CurrentCultureIgnoreCase);
             return SortOrder == SortOrder.Descending ? -result : result;
         }
 

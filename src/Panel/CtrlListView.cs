@@ -112,7 +112,7 @@ namespace PELDEBEX.Client.Entity
             var selected = ((ListViewItem)listed).Selected;
             listed.EntityItem = item.EntityItem;
             Refill();
-            if (selected)
+            if (selected && ((ListViewItem)listed).Selected)
                 RaiseSelectedEntitiesChanged();
         }
 
@@ -176,7 +176,7 @@ namespace PELDEBEX.Client.Entity
 
         private IListViewBindItem Find(Guid id) => allItems.FirstOrDefault(item => item.EntityItem.Id == id);
 
-        /// <summary>Lists the rows the show-disabled choice lets through, in the comparer's order, keeping the selection.</summary>
+        /// <summary>Lists the rows the show-disabled choice lets through, in the comparer's order, keeping the selection; a selected record left out is told as a selection change.</summary>
         private void Refill()
         {
             var selected = SelectedEntities.Select(entity => entity.Id).ToList();
@@ -192,6 +192,8 @@ namespace PELDEBEX.Client.Entity
             }
             EndUpdate();
             changingRows = false;
+            if (SelectedItems.Count != selected.Count)
+                RaiseSelectedEntitiesChanged();
         }
     }
 }
