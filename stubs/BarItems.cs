@@ -7,7 +7,7 @@ namespace DevExpress.XtraBars;
 
 public enum BarItemVisibility { Always, Never }
 
-public enum BarButtonStyle { Default, Check }
+public enum BarButtonStyle { Check }
 
 public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -38,7 +38,6 @@ public abstract class BarItem
 {
     string caption = "";
     BarItemVisibility visibility;
-    bool enabled = true;
     int imageIndex = -1;
     BarManager manager;
 
@@ -55,7 +54,6 @@ public abstract class BarItem
 
     public string Caption { get => caption; set { caption = value; Sync(); } }
     public BarItemVisibility Visibility { get => visibility; set { visibility = value; Sync(); } }
-    public bool Enabled { get => enabled; set { enabled = value; Sync(); } }
     public int ImageIndex { get => imageIndex; set { imageIndex = value; Sync(); } }
     public BarManager Manager { get => manager; set { manager = value; Sync(); } }
     public BarItemImageOptions ImageOptions { get; }
@@ -75,7 +73,6 @@ public abstract class BarItem
         var list = manager?.Images;
         menuItem.Text = caption;
         menuItem.Available = visibility == BarItemVisibility.Always;
-        menuItem.Enabled = enabled;
         menuItem.Image = ImageOptions.Image
             ?? (list != null && imageIndex >= 0 && imageIndex < list.Images.Count ? list.Images[imageIndex] : null);
     }

@@ -65,12 +65,7 @@ public class BarManagerCategory
 {
     public BarManagerCategory(string name, Guid guid)
     {
-        Name = name;
-        Guid = guid;
     }
-
-    public string Name { get; }
-    public Guid Guid { get; }
 }
 
 // A zero-size placeholder for the toolbar dock areas; the stand-in shows no toolbars.
@@ -100,25 +95,6 @@ public class BarCollection<T> : Collection<T>
     {
         base.InsertItem(index, item);
         added?.Invoke(item);
-        changed?.Invoke();
-    }
-
-    protected override void SetItem(int index, T item)
-    {
-        base.SetItem(index, item);
-        added?.Invoke(item);
-        changed?.Invoke();
-    }
-
-    protected override void RemoveItem(int index)
-    {
-        base.RemoveItem(index);
-        changed?.Invoke();
-    }
-
-    protected override void ClearItems()
-    {
-        base.ClearItems();
         changed?.Invoke();
     }
 }

@@ -52,12 +52,10 @@ public class LinkPersistInfo
     public LinkPersistInfo(BarItem item, bool beginGroup)
     {
         Item = item;
-        BeginGroup = beginGroup;
         separator = beginGroup ? new ToolStripSeparator() : null;
     }
 
     public BarItem Item { get; }
-    public bool BeginGroup { get; }
 
     internal static void Fill(ToolStripDropDown menu, IEnumerable<LinkPersistInfo> links)
     {

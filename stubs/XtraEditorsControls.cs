@@ -42,8 +42,6 @@ public class CheckedListBoxItemCollection
 
     internal CheckedListBoxItemCollection(CheckedListBox list) => this.list = list;
 
-    public int Count => list.Items.Count;
-
     public CheckedListBoxItem this[int index] => (CheckedListBoxItem)list.Items[index];
 
     public int Add(object value, string description) => list.Items.Add(new CheckedListBoxItem(list, value, description));

@@ -75,6 +75,14 @@ namespace Tests
             Assert.Equal(url == null ? 1 : 2, pages.Count);
         }
 
+        /// <summary>A connect group, a record of the host program's own.</summary>
+        private class ConnectGroup : PELDEBEX.Client.Framework.Business.EntityItem
+        {
+            public ConnectGroup() : base(EntityType.CONNECT)
+            {
+            }
+        }
+
         [Fact]
         public void DeleteRemovesTheRecordAndRemoveOnlyUnlinksIt()
         {
@@ -85,14 +93,12 @@ namespace Tests
 
             var panel = new ContactListPanel(Main);
             Main.Controls.Add(panel);
-            var connect = new PELDEBEX.Client.Framework.Business.CompanyItem { CompanyName = "Connect" };
-            CommonDB.Add(null, connect);
-            EntityRelationDB.Link(null, connect.Entity, ExampleData.Bob.Entity, EntityRelationType.Member);
-            panel.LoadItems(connect, EntityRelationType.Member);
+            var group = new ConnectGroup { Name = "Newsletter" };
+            CommonDB.Add(null, group);
+            EntityRelationDB.Link(null, group.Entity, ExampleData.Bob.Entity, EntityRelationType.Member);
+            panel.LoadItems(group, EntityRelationType.Member);
             Select(panel, "Bob Baker");
-            Assert.Equal(BarItemVisibility.Never, Item(panel, "RemoveSecondaryButton").Visibility);
-            panel._SetButtons(false);
-            ItemAction.DeleteItem(panel, true);
+            Click(panel, "RemoveSecondaryButton");
             Assert.Empty(Rows(panel));
             Assert.NotNull(CommonDB.GetEntityItem(ExampleData.Bob.Entity));
         }
@@ -149,7 +155,6 @@ namespace Tests
             var template = Field<System.Collections.Generic.IList<BarButtonItem>>(Main.AcmeContacts, "FormConfigMenuItems").Single();
             Select(Main.AcmeContacts, "Alice Archer", "Bob Baker");
             Assert.Equal(BarItemVisibility.Never, template.Visibility);
-            typeof(BarItem).GetMethod("OnItemClick", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(template, null);
 
             Select(Main.AcmeContacts, "Alice Archer");
             var menu = OpenMenu(Main.AcmeContacts);

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Example;
+using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Entity;
 using PELDEBEX.Client.Framework.Business;
 using Xunit;
@@ -16,7 +18,7 @@ namespace Tests
             protected override IEntityItem[] _loadItems() => Items;
         }
 
-        private static string[] Rows(CheckedListBoxControl list) => Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i].Description).ToArray();
+        private static string[] Rows(CheckedListBoxControl list) => list.Controls.OfType<CheckedListBox>().Single().Items.Cast<object>().Select(row => row.ToString()).ToArray();
 
         [Fact]
         public void ListsByNameTicksByIdAndReadsTheTickedRecordsBack()
@@ -30,9 +32,10 @@ namespace Tests
         [Fact]
         public void ASecondLoadReplacesTheRowsInBothVersions()
         {
+            CommonDB.Add(null, new CompanyItem { CompanyName = "Aardvark & Co" });
             Main.Companies.LoadEntities();
             Main.Companies.CheckItems(new IEntityItem[] { ExampleData.Acme });
-            Assert.Equal(new[] { "Acme Ltd", "Globex" }, Rows(Field<CheckedListBoxControl>(Main.Companies, "hlcCheckedList")));
+            Assert.Equal(new[] { "Aardvark & Co", "Acme Ltd", "Globex" }, Rows(Field<CheckedListBoxControl>(Main.Companies, "hlcCheckedList")));
             Assert.Equal(new IEntityItem[] { ExampleData.Acme }, Main.Companies.CheckedItems);
 
             var old = new OldCompanyList();

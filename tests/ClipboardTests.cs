@@ -124,16 +124,16 @@ namespace Tests
         public static IEnumerable<object[]> ModuleItems()
         {
             DragItem<T> Of<T>(T item) => new DragItem<T>(new List<T> { item }, DragDropAction.Copy);
-            yield return new object[] { Of(new NewEmailEventArgs { Subject = "Offer" }), Actions.EventPasteProjectEmail };
-            yield return new object[] { Of(new NewCalendarEventArgs { Subject = "Visit" }), Actions.EventPasteProjectCalendar };
-            yield return new object[] { Of(new NoteListView { Subject = "Called" }), Actions.EventPasteProjectNote };
+            yield return new object[] { Of(new NewEmailEventArgs()), Actions.EventPasteProjectEmail };
+            yield return new object[] { Of(new NewCalendarEventArgs()), Actions.EventPasteProjectCalendar };
+            yield return new object[] { Of(new NoteListView()), Actions.EventPasteProjectNote };
             yield return new object[] { Of(new TaskListView()), Actions.EventPasteProjectTask };
             yield return new object[] { Of(new OpportunityListView()), Actions.EventPasteProjectOpportunity };
             yield return new object[] { Of(new PhoneListView()), Actions.EventPasteProjectPhone };
             yield return new object[] { Of(new TicketListView()), Actions.EventPasteProjectTicket };
             yield return new object[] { Of(new SMSMainListView()), "MenuEvent_CategoryText_ItemClickPaste" };
-            yield return new object[] { Of(new NewScanEventArgs { FileName = "page.png" }), Actions.EventPasteScan };
-            yield return new object[] { Of(new DepotItem { FileName = "offer.pdf" }), Actions.EventPasteSchedule };
+            yield return new object[] { Of(new NewScanEventArgs()), Actions.EventPasteScan };
+            yield return new object[] { Of(new DepotItem()), Actions.EventPasteSchedule };
         }
 
         [Theory]

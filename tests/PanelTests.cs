@@ -58,10 +58,12 @@ namespace Tests
             Assert.Equal("Edit Contact", edit.Caption);
             Assert.Equal(BarItemVisibility.Always, Item(panel, "CopyAltButton").Visibility);
 
+            var log = Field<TextBox>(Main, "log");
+            log.Clear();
             Select(panel, "Alice Archer", "Bob Baker");
             Assert.Equal("Edit Contacts", edit.Caption);
             Assert.Equal("Copy email addresses", Item(panel, "CopyAltButton").Caption);
-            Assert.Contains("ribbon buttons shown", Field<TextBox>(Main, "log").Text);
+            Assert.Contains("ribbon buttons shown", log.Text);
 
             PermissionDB.Grant(ExampleData.User.Id, EntityType.Contact, AccessRight.READ | AccessRight.UPDATE);
             Select(panel, "Bob Baker");
@@ -98,13 +100,11 @@ namespace Tests
         public void ARemovedChildLinkTellsTheParentOnlyWhenTheRemovedRecordWasSelected()
         {
             var panel = new ContactListPanel(Main);
-            var selections = 0;
             Main.Controls.Add(panel);
             panel.LoadItems(ExampleData.Acme, EntityRelationType.Child);
             EntityRelationDB.Link(null, ExampleData.Bob.Entity, ExampleData.Acme.Entity, EntityRelationType.Child);
             EntityRelationDB.Link(null, ExampleData.Alice.Entity, ExampleData.Acme.Entity, EntityRelationType.Child);
             Select(panel, "Alice Archer");
-            panel.CtrlListView.SelectedEntitiesChanged += (sender, e) => selections++;
             var log = Field<TextBox>(Main, "log");
             log.Clear();
 

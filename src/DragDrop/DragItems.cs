@@ -50,12 +50,6 @@ namespace PELDEBEX.Client.Framework.Windows.DragItems
     [Serializable]
     public class OutlookAttachmentDragItem
     {
-        public OutlookAttachmentDragItem(string[] fileNames)
-        {
-            FileNames = fileNames;
-        }
-
-        public string[] FileNames { get; }
     }
 
     /// <summary>A web address dropped as text.</summary>
@@ -79,9 +73,6 @@ namespace PELDEBEX.Client.Framework.DragDrop
     [Serializable]
     public abstract class ItemListView
     {
-        public Guid Id { get; set; } = Guid.NewGuid();
-        public string Subject { get; set; }
-        public override string ToString() => Subject;
     }
 
     [Serializable] public class NoteListView : ItemListView { }
@@ -156,9 +147,7 @@ namespace PELDEBEX.Client.Framework.Email.Action.EventArgs
     [Serializable]
     public class NewEmailEventArgs
     {
-        public string Subject { get; set; }
         public Recipient Recipient { get; } = new Recipient();
-        public override string ToString() => Subject;
     }
 
     /// <summary>Mails associated with a record, for the mail module.</summary>
@@ -177,8 +166,6 @@ namespace PELDEBEX.Client.Framework.Calendar.Action.EventArgs
     [Serializable]
     public class NewCalendarEventArgs
     {
-        public string Subject { get; set; }
-        public override string ToString() => Subject;
     }
 
     /// <summary>Appointments associated with a record, for the calendar module.</summary>
@@ -197,8 +184,6 @@ namespace PELDEBEX.Client.Framework.Scan.LogPanel.EventArgs
     [Serializable]
     public class NewScanEventArgs
     {
-        public string FileName { get; set; }
-        public override string ToString() => FileName;
     }
 }
 
@@ -211,8 +196,6 @@ namespace PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs
     [Serializable]
     public class DepotItem
     {
-        public string FileName { get; set; }
-        public override string ToString() => FileName;
     }
 
     /// <summary>Something dropped onto a record, for the document module to file.</summary>

@@ -40,11 +40,9 @@ namespace PELDEBEX.Client.DragDrop
     {
         public ListViewParam(IList<IEntityItem> entities)
         {
-            Entities = entities;
             DestItem = entities.FirstOrDefault();
         }
 
-        public IList<IEntityItem> Entities { get; }
         /// <summary>The record dropped or pasted on; null for the list's parent.</summary>
         public IEntityItem DestItem { get; set; }
     }

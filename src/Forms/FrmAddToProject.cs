@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Entity.ItemForm
@@ -14,11 +15,11 @@ namespace PELDEBEX.Client.Entity.ItemForm
         private readonly Button btnOK;
 
         /// <summary>Lists the cached projects, with the given name prefilled.</summary>
-        public FrmAddToProject(string name) : base("Add to project", 344, 85)
+        public FrmAddToProject(string name) : base(LanguageService.GetString("Add.To.Project"), 344, 85)
         {
-            AddField("&Project:", cboProject, 70);
-            btnOK = AddButton("btnOK", "OK", DialogResult.OK);
-            AddButton("btnCancel", "Cancel", DialogResult.Cancel);
+            AddField(LanguageService.GetString("Project.Field"), cboProject, 70);
+            btnOK = AddButton("btnOK", LanguageService.GetString("Dialog.OK"), DialogResult.OK);
+            AddButton("btnCancel", LanguageService.GetString("Dialog.Cancel"), DialogResult.Cancel);
             cboProject.TextChanged += (sender, e) => UpdateButtons();
             cboProject.SelectedIndexChanged += (sender, e) => UpdateButtons();
             cboProject.Items.AddRange(CommonDB.List(EntityType.Project)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Entity.ItemForm
@@ -26,13 +27,13 @@ namespace PELDEBEX.Client.Entity.ItemForm
         private readonly ListBox lstDuplicates = new ListBox { Name = "lstDuplicates", IntegralHeight = false };
         private readonly Button btnMerge;
 
-        public FrmDuplicateManager(Type type) : base("Duplicate records", 380, 333, new Size(280, 200))
+        public FrmDuplicateManager(Type type) : base(LanguageService.GetString("Duplicate.Records"), 380, 333, new Size(280, 200))
         {
             this.type = type;
             StartPosition = FormStartPosition.Manual;
-            AddBody("&Records that share a name:", lstDuplicates);
-            btnMerge = AddButton("btnMerge", "&Merge...", DialogResult.None, OnMergeClick);
-            AddButton("btnClose", "Close", DialogResult.Cancel, (sender, e) => Close());
+            AddBody(LanguageService.GetString("Duplicate.Records.Field"), lstDuplicates);
+            btnMerge = AddButton("btnMerge", LanguageService.GetString("Merge.Dialog.Button"), DialogResult.None, OnMergeClick);
+            AddButton("btnClose", LanguageService.GetString("Dialog.Close"), DialogResult.Cancel, (sender, e) => Close());
             lstDuplicates.SelectedIndexChanged += (sender, e) => UpdateButtons();
             lstDuplicates.DoubleClick += OnMergeClick;
             LoadGroups();

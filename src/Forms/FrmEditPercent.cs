@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Language;
 
 namespace PELDEBEX.Client.Entity.ItemForm
 {
@@ -10,12 +11,12 @@ namespace PELDEBEX.Client.Entity.ItemForm
         private readonly ProjectItem project;
         private readonly NumericUpDown nudPercent = new NumericUpDown { Name = "nudPercent", Minimum = 0, Maximum = 100 };
 
-        public FrmEditPercent(ProjectItem project) : base("Edit percent complete", 244, 85)
+        public FrmEditPercent(ProjectItem project) : base(LanguageService.GetString("Edit.Percent.Complete"), 244, 85)
         {
             this.project = project ?? throw new ArgumentNullException(nameof(project));
-            AddField("&Percent complete:", nudPercent, 120, 60);
-            AddButton("btnOK", "OK", DialogResult.None, OnOKClick);
-            AddButton("btnCancel", "Cancel", DialogResult.Cancel);
+            AddField(LanguageService.GetString("Percent.Complete.Field"), nudPercent, 120, 60);
+            AddButton("btnOK", LanguageService.GetString("Dialog.OK"), DialogResult.None, OnOKClick);
+            AddButton("btnCancel", LanguageService.GetString("Dialog.Cancel"), DialogResult.Cancel);
             nudPercent.Value = Math.Max(0, Math.Min(100, project.PercentComplete));
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Language;
 
 namespace PELDEBEX.Client.Entity.ItemForm
 {
@@ -12,12 +13,12 @@ namespace PELDEBEX.Client.Entity.ItemForm
         private readonly ProjectLong project;
         private readonly ComboBox cboStatus = new ComboBox { Name = "cboStatus" };
 
-        public FrmEditStatus(ProjectLong project) : base("Edit status", 264, 85)
+        public FrmEditStatus(ProjectLong project) : base(LanguageService.GetString("Edit.Status"), 264, 85)
         {
             this.project = project ?? throw new ArgumentNullException(nameof(project));
-            AddField("&Status:", cboStatus, 70);
-            AddButton("btnOK", "OK", DialogResult.None, OnOKClick);
-            AddButton("btnCancel", "Cancel", DialogResult.Cancel);
+            AddField(LanguageService.GetString("Status.Field"), cboStatus, 70);
+            AddButton("btnOK", LanguageService.GetString("Dialog.OK"), DialogResult.None, OnOKClick);
+            AddButton("btnCancel", LanguageService.GetString("Dialog.Cancel"), DialogResult.Cancel);
             cboStatus.Items.AddRange(statuses);
             var status = project.Project.Status;
             if (!string.IsNullOrEmpty(status) && cboStatus.FindStringExact(status) < 0)

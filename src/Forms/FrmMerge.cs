@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Entity.ItemForm
@@ -21,12 +22,12 @@ namespace PELDEBEX.Client.Entity.ItemForm
         private readonly ListBox lstRecords = new ListBox { Name = "lstRecords", IntegralHeight = false };
         private readonly Button btnMerge;
 
-        public FrmMerge() : base("Merge records", 440, 273, new Size(320, 200))
+        public FrmMerge() : base(LanguageService.GetString("Merge.Records"), 440, 273, new Size(320, 200))
         {
             StartPosition = FormStartPosition.Manual;
-            AddBody("&Choose the record to keep; the others are merged into it and removed:", lstRecords);
-            btnMerge = AddButton("btnMerge", "&Merge", DialogResult.None, OnMergeClick);
-            AddButton("btnCancel", "Cancel", DialogResult.Cancel, (sender, e) => Close());
+            AddBody(LanguageService.GetString("Merge.Choose.Kept"), lstRecords);
+            btnMerge = AddButton("btnMerge", LanguageService.GetString("Merge.Button"), DialogResult.None, OnMergeClick);
+            AddButton("btnCancel", LanguageService.GetString("Dialog.Cancel"), DialogResult.Cancel, (sender, e) => Close());
             lstRecords.SelectedIndexChanged += (sender, e) => UpdateButtons();
             UpdateButtons();
         }
@@ -85,7 +86,7 @@ namespace PELDEBEX.Client.Entity.ItemForm
 
             public override string ToString()
             {
-                var parts = new[] { Item.TypeName, Item.EmailAddress, "created " + Item.CreateTime.ToString("g", CultureInfo.CurrentCulture) };
+                var parts = new[] { Item.TypeName, Item.EmailAddress, LanguageService.GetString("Created.0", Item.CreateTime.ToString("g", CultureInfo.CurrentCulture)) };
                 return Item.Name + " (" + string.Join(", ", parts.Where(part => !string.IsNullOrWhiteSpace(part))) + ")";
             }
         }

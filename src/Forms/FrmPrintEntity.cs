@@ -4,6 +4,7 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Client.Entity.ItemForm;
+using PELDEBEX.Client.Language;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Library.FormLibrary
@@ -17,11 +18,11 @@ namespace PELDEBEX.Library.FormLibrary
         private string remainingText;
 
         /// <summary>Shows the text of the page made by PrintWorker.</summary>
-        public FrmPrintEntity(string html) : base("Print details", 520, 413, new Size(300, 200))
+        public FrmPrintEntity(string html) : base(LanguageService.GetString("Print.Details"), 520, 413, new Size(300, 200))
         {
             AddBody(null, txtDetails);
-            AddButton("btnPrint", "&Print...", DialogResult.None, OnPrintClick);
-            AddButton("btnClose", "Close", DialogResult.Cancel);
+            AddButton("btnPrint", LanguageService.GetString("Print.Dialog.Button"), DialogResult.None, OnPrintClick);
+            AddButton("btnClose", LanguageService.GetString("Dialog.Close"), DialogResult.Cancel);
             txtDetails.Text = HtmlUtils.GetInnerText(html ?? string.Empty);
             txtDetails.Select(0, 0);
         }

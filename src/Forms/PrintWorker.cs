@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Library.FormLibrary
@@ -25,38 +26,38 @@ namespace PELDEBEX.Library.FormLibrary
             if (entities == null || entities.Count == 0)
                 return string.Empty;
             var html = new StringBuilder();
-            html.Append("<html><head><meta charset=\"utf-8\"><title>Details</title></head><body>\n");
+            html.Append("<html><head><meta charset=\"utf-8\"><title>").Append(Encode(LanguageService.GetString("Details"))).Append("</title></head><body>\n");
             foreach (var entity in entities.Where(entity => entity != null))
             {
                 html.Append("<h2>").Append(Encode(entity.Name)).Append("</h2>\n<table>\n");
-                AppendRow(html, "Type", ClientLibrary.Entity.GetEntityName(entity.EntityType, true, true));
-                AppendRow(html, "Kind", entity.TypeName);
-                AppendRow(html, "Email", entity.EmailAddress);
+                AppendRow(html, "Print.Type", ClientLibrary.Entity.GetEntityName(entity.EntityType, true, true));
+                AppendRow(html, "Print.Kind", entity.TypeName);
+                AppendRow(html, "Print.Email", entity.EmailAddress);
                 if (entity is ContactItem contact && contact.PostAddress != null)
-                    AppendRow(html, "Address", FormatAddress(contact.PostAddress));
+                    AppendRow(html, "Print.Address", FormatAddress(contact.PostAddress));
                 if (entity is CompanyItem company)
-                    AppendRow(html, "Company", company.CompanyName);
+                    AppendRow(html, "Print.Company", company.CompanyName);
                 if (entity is ProjectItem project)
                 {
-                    AppendRow(html, "Status", project.Status);
-                    AppendRow(html, "Percent complete", project.PercentComplete.ToString(CultureInfo.CurrentCulture) + " %");
+                    AppendRow(html, "Print.Status", project.Status);
+                    AppendRow(html, "Print.Percent.Complete", project.PercentComplete.ToString(CultureInfo.CurrentCulture) + " %");
                 }
                 if (entity is EntityItem item)
-                    AppendRow(html, "Website", item.Website);
-                AppendRow(html, "Created", FormatDate(entity.CreateTime));
-                AppendRow(html, "Modified", FormatDate(entity.ModifyTime));
+                    AppendRow(html, "Print.Website", item.Website);
+                AppendRow(html, "Print.Created", FormatDate(entity.CreateTime));
+                AppendRow(html, "Print.Modified", FormatDate(entity.ModifyTime));
                 html.Append("</table>\n");
             }
             html.Append("</body></html>\n");
             return html.ToString();
         }
 
-        /// <summary>One label and value, skipped when the value is not set.</summary>
-        private static void AppendRow(StringBuilder html, string label, string value)
+        /// <summary>One label, from the language table, and value, skipped when the value is not set.</summary>
+        private static void AppendRow(StringBuilder html, string labelKey, string value)
         {
             if (string.IsNullOrWhiteSpace(value))
                 return;
-            html.Append("<tr><td>").Append(Encode(label)).Append("</td><td>").Append(Encode(value.Trim())).Append("</td></tr>\n");
+            html.Append("<tr><td>").Append(Encode(LanguageService.GetString(labelKey))).Append("</td><td>").Append(Encode(value.Trim())).Append("</td></tr>\n");
         }
 
         private static string FormatAddress(PostAddress address)

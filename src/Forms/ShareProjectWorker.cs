@@ -7,17 +7,15 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Entity.Action
 {
-    /// <summary>The records to add to a project, and their type.</summary>
+    /// <summary>The records to add to a project.</summary>
     public class ShareProjectArgs
     {
         public ShareProjectArgs(IList<IEntityItem> entities, EntityType entityType)
         {
             Entities = entities;
-            EntityType = entityType;
         }
 
         public IList<IEntityItem> Entities { get; }
-        public EntityType EntityType { get; }
     }
 
     /// <summary>Adds records to a cached project, or to a new one made under the given name.</summary>

@@ -31,7 +31,6 @@ namespace PELDEBEX.ServerCluster.Object
     [Flags]
     public enum AccessRight
     {
-        None = 0,
         READ = 1,
         CREATE = 2, Insert = CREATE,
         UPDATE = 4,
@@ -59,7 +58,6 @@ namespace PELDEBEX.ServerCluster.Object
         public override int GetHashCode() => ((int)EntityType * 397) ^ Id.GetHashCode();
         public static bool operator ==(Entity left, Entity right) => left is null ? right is null : left.Equals(right);
         public static bool operator !=(Entity left, Entity right) => !(left == right);
-        public override string ToString() => EntityType + ":" + Id;
     }
 
     /// <summary>The owner of a right on a record type: a user (Guid.Empty for every user).</summary>
@@ -128,7 +126,5 @@ namespace PELDEBEX.ServerCluster.Document
     /// <summary>A document folder; drops onto a record pass none.</summary>
     public class FolderShort
     {
-        public System.Guid Id { get; set; }
-        public string Name { get; set; }
     }
 }

@@ -49,14 +49,8 @@ namespace PELDEBEX.Client.Config
     /// Orders a record type's list by the chosen column and direction (optionally by the records'
     /// kind first) and makes each record's display text. Kept per record type in DisplaySort.
     /// </summary>
-    public class EntityComparer : System.Collections.IComparer, IComparer<IEntityItem>
+    public class EntityComparer : IComparer<IEntityItem>
     {
-        public EntityComparer(EntityType entityType)
-        {
-            EntityType = entityType;
-        }
-
-        public EntityType EntityType { get; }
         public SortOptions SortOptions { get; set; } = SortOptions.Name;
         public SortOrder SortOrder { get; set; } = SortOrder.Ascending;
         public bool SortByType { get; set; }
@@ -97,11 +91,6 @@ namespace PELDEBEX.Client.Config
             return SortOrder == SortOrder.Descending ? -result : result;
         }
 
-        int System.Collections.IComparer.Compare(object x, object y)
-        {
-            return Compare(((Entity.IListViewBindItem)x).EntityItem, ((Entity.IListViewBindItem)y).EntityItem);
-        }
-
         internal string Save() => string.Join(",", SortOptions, SortOrder, SortByType, ShowType, DisplayOptions);
 
         internal void Load(string value)
@@ -132,7 +121,7 @@ namespace PELDEBEX.Client.Config
             foreach (EntityType entityType in Enum.GetValues(typeof(EntityType)))
             {
                 showDisabled[entityType] = false;
-                comparers[entityType] = new EntityComparer(entityType);
+                comparers[entityType] = new EntityComparer();
             }
             if (!File.Exists(configFile))
                 return;
@@ -216,11 +205,8 @@ namespace PELDEBEX.Client.Language
 
         public static event LanguageChangedDlg LanguageChanged;
 
-        public static string Language { get; private set; } = "en";
-
         public static void SetLanguage(string language)
         {
-            Language = language;
             LanguageChanged?.Invoke(null, language);
         }
 

@@ -9,7 +9,7 @@ namespace PELDEBEX.Utils.Common
     /// <summary>The client's loggers, from one factory.</summary>
     public static class AppLogger
     {
-        public static ILoggerFactory Factory { get; set; } = new LoggerFactory();
+        public static ILoggerFactory Factory { get; } = new LoggerFactory();
 
         public static ILogger CreateLogger(Type category) => Factory.CreateLogger(category?.FullName ?? nameof(AppLogger));
     }
