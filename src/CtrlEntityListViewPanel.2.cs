@@ -243,13 +243,12 @@ namespace PELDEBEX.Client.Entity
                 // the Tag.
                 switch (PanelEntityType)
                 {
-                    // User panels set no tag on RemoveSecondaryButton. Whatever tag it held before
-                    // is kept.
                     case EntityType.User:
                     {
                         NewEntityButton.Tag = ItemButtonType.NewUser;
                         DefaultActionItemOne.Tag = ItemButtonType.OpenUser;
                         DefaultActionItemTwo.Tag = ItemButtonType.RemoveUser;
+                        RemoveSecondaryButton.Tag = ItemButtonType.RemoveUser;
                         ActionButton.Tag = ItemButtonType.AddNewUser;
                         TypeSpecificButton.Tag = ItemButtonType.CopyToClipboardUser;
                         break;

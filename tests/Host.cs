@@ -60,7 +60,7 @@ namespace Tests
 
         protected static BarItem Item(Control panel, string name) => Field<BarItem>(panel, name);
 
-        protected static void Select(ContactListPanel panel, params string[] names)
+        protected static void Select(CtrlListViewPanel panel, params string[] names)
         {
             foreach (ListViewItem row in panel.CtrlListView.Items)
                 row.Selected = names.Contains(row.Text);

@@ -45,6 +45,35 @@ namespace Tests
             Assert.Same(ExampleData.Acme, Main.AcmeContacts.ParentEntity);
         }
 
+        private class UserListPanel : RecordListPanel<UserShort>
+        {
+            public UserListPanel(IMultiPanel parent) : base(parent)
+            {
+            }
+
+            public override EntityType PanelEntityType => EntityType.User;
+        }
+
+        [Fact]
+        public void APanelOfUsersLoadsAndOpensTheSelectedUser()
+        {
+            foreach (var name in new[] { "zoe", "adam" })
+            {
+                var user = new UserShort { Name = name };
+                CommonDB.Add(null, user);
+                EntityRelationDB.Link(null, ExampleData.Globex.Entity, user.Entity, EntityRelationType.Member);
+            }
+            var panel = new UserListPanel(Main);
+            Main.Controls.Add(panel);
+            panel.LoadItems(ExampleData.Globex, EntityRelationType.Member);
+            Assert.Equal(new[] { "adam", "zoe" }, Rows(panel));
+
+            Select(panel, "zoe");
+            Click(panel, "DefaultActionItemOne");
+            Assert.Equal(Actions.OpenEntity, Module.Received.Last().Action);
+            Assert.Equal(new[] { "zoe" }, ((ItemActionArgs)Module.Received.Last().Args).Entities.Select(entity => entity.Name));
+        }
+
         [Fact]
         public void TheMenuFollowsSelectionRightsAndTellsTheParent()
         {
