@@ -76,17 +76,17 @@ namespace PELDEBEX.Client.Entity
 
                     if (!string.IsNullOrWhiteSpace(contact.FirstName))
                     {
-                        googleAddress.Append("+" + contact.FirstName);
+                        googleAddress.Append("+" + Uri.EscapeDataString(contact.FirstName));
                     }
 
                     if (!string.IsNullOrWhiteSpace(contact.LastName))
                     {
-                        googleAddress.Append("+" + contact.LastName);
+                        googleAddress.Append("+" + Uri.EscapeDataString(contact.LastName));
                     }
 
                     if (!string.IsNullOrWhiteSpace(contact.EmailAddress))
                     {
-                        googleAddress.Append("+" + contact.EmailAddress);
+                        googleAddress.Append("+" + Uri.EscapeDataString(contact.EmailAddress));
                     }
 
                     // Only the first company id returned is used. A person with no default company
@@ -101,7 +101,7 @@ namespace PELDEBEX.Client.Entity
                         // to a company.
                         if (!string.IsNullOrWhiteSpace(company?.CompanyName))
                         {
-                            googleAddress.Append("+" + company.CompanyName);
+                            googleAddress.Append("+" + Uri.EscapeDataString(company.CompanyName));
                         }
                     }
 
@@ -109,27 +109,27 @@ namespace PELDEBEX.Client.Entity
                     {
                         if (!string.IsNullOrWhiteSpace(contact.PostAddress.Street1))
                         {
-                            googleAddress.Append("+" + contact.PostAddress.Street1);
+                            googleAddress.Append("+" + Uri.EscapeDataString(contact.PostAddress.Street1));
                         }
 
                         if (!string.IsNullOrWhiteSpace(contact.PostAddress.City))
                         {
-                            googleAddress.Append("+" + contact.PostAddress.City);
+                            googleAddress.Append("+" + Uri.EscapeDataString(contact.PostAddress.City));
                         }
 
                         if (!string.IsNullOrWhiteSpace(contact.PostAddress.Zip))
                         {
-                            googleAddress.Append("+" + contact.PostAddress.Zip);
+                            googleAddress.Append("+" + Uri.EscapeDataString(contact.PostAddress.Zip));
                         }
 
                         if (!string.IsNullOrWhiteSpace(contact.PostAddress.Region))
                         {
-                            googleAddress.Append("+" + contact.PostAddress.Region);
+                            googleAddress.Append("+" + Uri.EscapeDataString(contact.PostAddress.Region));
                         }
 
                         if (!string.IsNullOrWhiteSpace(contact.PostAddress.Country))
                         {
-                            googleAddress.Append("+" + contact.PostAddress.Country);
+                            googleAddress.Append("+" + Uri.EscapeDataString(contact.PostAddress.Country));
                         }
                     }
 
@@ -153,11 +153,9 @@ namespace PELDEBEX.Client.Entity
             googleAddress.Append(string.Format("&id={0}", id));
 
             googleAddress.Append(string.Format("&loginUserId={0}", loginUserId));
-            // EscapeUriString runs once over the whole built string, so the "?", "&" and "=" added
-            // above survive as separators while spaces and other characters in the name and
-            // address parts are percent-encoded. A "+" inside a field is not escaped and so reads
-            // as a space in the query.
-            Process.Start(Uri.EscapeUriString(googleAddress.ToString()));
+            // Each term was escaped on its own, so the "?", "&" and "=" added above stay the only
+            // separators, and an "&", "#" or "+" inside a name or address stays part of its term.
+            Process.Start(googleAddress.ToString());
         }
 
         /// <summary>

@@ -487,9 +487,9 @@ namespace PELDEBEX.Client.Entity
             var entity = param2.DestItem;
             var dragItem = (UrlTextDragItem)drgEvent;
 
-            // entity is dereferenced without a null check, so a URL dropped where no destination
-            // item exists throws; the drag data is expected to be a string.
-            LoadFormArgs e = new LoadFormArgs(entity.Entity, (string)dragItem.Data);
+            // As with the other drops, a URL dropped where no destination item exists is handed on
+            // with no record; the drag data is expected to be a string.
+            LoadFormArgs e = new LoadFormArgs(entity?.Entity, (string)dragItem.Data);
             Actions.PerformAction(Actions.BrowseWebsite, "", this, e);
         }
         #endregion

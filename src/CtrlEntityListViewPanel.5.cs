@@ -279,7 +279,7 @@ namespace PELDEBEX.Client.Entity {
         }
 
         private void OnCopyTextException(object sender, Exception e) {
-
+            logger.LogError(e, "CtrlEntityListViewPanel.CopyText_WorkerException");
         }
 
         private void OnCopyTextCompleted(object sender, bool result, string rst) {

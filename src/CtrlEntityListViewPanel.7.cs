@@ -404,7 +404,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                         isRelated = true;
                     }
                 }
-                else if (base.CtrlListView.ParentEntity != null && base.CtrlListView.ParentEntity.Entity.Equals(Access.Cache.Shared.CommonDB.GetEntityItem(otherEntity).Entity) && base.CtrlListView.ParentRelation == EntityRelationType.Member)
+                else if (base.CtrlListView.ParentEntity != null && base.CtrlListView.ParentEntity.Entity.Equals(Access.Cache.Shared.CommonDB.GetEntityItem(otherEntity)?.Entity) && base.CtrlListView.ParentRelation == EntityRelationType.Member)
                 {
                     isRelated = true;
                 }
@@ -424,9 +424,12 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                     return;
                 }
             }
-            // Unlike the child branch, the cache result is not checked for null before casting and
-            // binding.
+            // As in the child branch, a record that is not in the cache is not added.
             IEntityItem linkedItem = Access.Cache.Shared.CommonDB.GetEntityItem(entity);
+            if (linkedItem == null)
+            {
+                return;
+            }
             IListViewBindItem linkedBindItem = _NewBindItem();
             linkedBindItem.EntityItem = (IEntityItem)(T)linkedItem;
             linkedBindItem.EntityComparer = _GetEntityComparer();

@@ -1390,12 +1390,11 @@ namespace PELDEBEX.Client.Entity
         private void DropUrl(object data, IBaseParam param)
         {
             ListViewParam p = (ListViewParam)param;
-            // Unlike the other drops, this assumes a destination item. A URL dropped on empty
-            // space makes DestItem null and the chain throws.
-            IEntityItem destEntity = ((EntityListViewItem)p.DestItem).ListViewBindItem.EntityItem;
+            // As with the other drops, a URL dropped on empty space is handed on with no record.
+            IEntityItem destEntity = p.DestItem == null ? null : ((EntityListViewItem)p.DestItem).ListViewBindItem.EntityItem;
 
             UrlTextDragItem urlDragItem = (UrlTextDragItem)data;
-            LoadFormArgs args = new LoadFormArgs(destEntity.Entity, (string)urlDragItem.Data);
+            LoadFormArgs args = new LoadFormArgs(destEntity?.Entity, (string)urlDragItem.Data);
             Actions.PerformAction("Entity.EntityDetail.Modules.FormManager", "Entity.EntityDetail.SupportedKeys.EditForm", this, args);
         }
 
@@ -1594,7 +1593,7 @@ namespace PELDEBEX.Client.Entity
 
         /// <summary>
         /// Clones the selection and builds the details on a worker. The completed handler shows
-        /// them in FrmPrintEntity. Worker exceptions are ignored.
+        /// them in FrmPrintEntity. Worker exceptions are logged.
         /// </summary>
         private void PrintDetails()
         {
@@ -1611,6 +1610,7 @@ namespace PELDEBEX.Client.Entity
 
         private void m_printyWorker_WorkerException(object sender, Exception ex)
         {
+            m_logger.Error(ex);
         }
 
         /// <summary>
@@ -1670,6 +1670,7 @@ namespace PELDEBEX.Client.Entity
 
         private void copyDetailsWorker_WorkerException(object sender, Exception ex)
         {
+            m_logger.Error(ex);
         }
 
         private void copyDetailsWorker_WorkerCompleted(object sender, bool ifSuccessful, string ret)
@@ -1935,7 +1936,7 @@ namespace PELDEBEX.Client.Entity
                         if (rightEntity.EntityType == EntityType.Contact && rightEntity.Id == UserDB.CurrentUser().ContactId)
                             bFound = true;
                     }
-                    else if (CtrlListView.ParentEntity != null && CtrlListView.ParentEntity.Entity.Equals(CommonDB.GetEntityItem(rightEntity).Entity))
+                    else if (CtrlListView.ParentEntity != null && CtrlListView.ParentEntity.Entity.Equals(CommonDB.GetEntityItem(rightEntity)?.Entity))
                     {
                         // team member case.
                         if (CtrlListView.ParentRelation == EntityRelationType.Ownership)
@@ -1950,9 +1951,10 @@ namespace PELDEBEX.Client.Entity
                     if (CtrlListView.ParentRelation != EntityRelationType.Ownership)
                         return;
                 }
-                // Unlike the Reference branch, the looked-up item is not null-checked before the
-                // cast and add.
+                // As in the Reference branch, an item that is not in the cache is not added.
                 IEntityItem entityItem = CommonDB.GetEntityItem(leftEntity);
+                if (entityItem == null)
+                    return;
                 IListViewBindItem item = _NewBindItem();
                 item.EntityItem = (T)entityItem;
                 item.EntityComparer = _GetEntityComparer();

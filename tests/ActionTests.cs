@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -163,6 +164,15 @@ namespace Tests
             // Mono here has no handler for web addresses: the start is attempted and refused.
             Assert.Throws<Win32Exception>(() => entry.PerformClick());
             menu.Close();
+
+            // A local program named as the exact address stands for the search page: it starts only
+            // when every term is escaped.
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            ((PELDEBEX.ServerCluster.Server.FormConfig)template.Tag).Label = Path.Combine(folder, "search");
+            ExampleData.Alice.PostAddress.Street1 = "Lane 3 & 4 #2";
+            File.Copy("/bin/true", Path.Combine(folder, $"search?q=+Alice+Archer+alice%40acme.example+Lane%203%20%26%204%20%232+Springfield+12345&id={ExampleData.Alice.Id}&loginUserId={ExampleData.User.Id}"));
+            MenuEntry(OpenMenu(Main.AcmeContacts), template).PerformClick();
+            Directory.Delete(folder, true);
         }
 
         [Fact]

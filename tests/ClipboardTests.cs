@@ -169,6 +169,8 @@ namespace Tests
             Assert.Equal(Actions.BrowseWebsite, Module.Received.Last().Action);
             Assert.Equal("https://acme.example/offer", browse.Url);
             Assert.Equal(ExampleData.Bob.Entity, browse.Entity);
+            Assert.NotEqual(DragDropEffects.None, Drop(Main.AcmeContacts, new DataObject(DataFormats.UnicodeText, "https://acme.example/offer")));
+            Assert.Null(((LoadFormArgs)Module.Received.Last().Args).Entity);
             Assert.Equal(DragDropEffects.None, Drop(Main.AcmeContacts, new DataObject(DataFormats.UnicodeText, "Acme offer"), "Bob Baker"));
         }
     }

@@ -109,6 +109,9 @@ namespace Tests
             Assert.Contains("Dave Diaz", Rows(panel));
             EntityRelationDB.Unlink(null, ExampleData.Acme.Entity, ExampleData.Dave.Entity, EntityRelationType.Member);
             Assert.DoesNotContain("Dave Diaz", Rows(panel));
+            EntityRelationDB.Link(null, ExampleData.Acme.Entity, new Entity(EntityType.Contact, Guid.NewGuid()), EntityRelationType.Member);
+            EntityRelationDB.Link(null, new Entity(EntityType.Project, Guid.NewGuid()), ExampleData.Alice.Entity, EntityRelationType.Member);
+            Assert.Equal(new[] { "Alice Archer", "Bob Baker" }, Rows(panel));
 
             var bob = (ContactItem)ExampleData.Bob.Clone();
             bob.LastName = "Brown";
