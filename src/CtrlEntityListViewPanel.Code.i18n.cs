@@ -3,7 +3,6 @@ using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Language;
 
 namespace PELDEBEX.Client.Entity {
-// Source File: CtrlEntityListViewPanel.Code.i18n.cs
 
 public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IEntityItem {
     /// <summary>
