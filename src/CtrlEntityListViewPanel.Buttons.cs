@@ -116,18 +116,18 @@ namespace PELDEBEX.Client.Entity
                         NewEntityButton.Caption = LanguageService.GetString("New.With.Account.ID.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                     }
                 }
-                DefaultActionItemOne.Visibility = PanelMenus.Edit && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                DefaultActionItemOne.Caption = LanguageService.GetString("Edit.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
-                DefaultActionItemTwo.Visibility = PanelMenus.Delete && allowDelete && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.DELETE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                EditButton.Visibility = PanelMenus.Edit && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                EditButton.Caption = LanguageService.GetString("Edit.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                DeleteButton.Visibility = PanelMenus.Delete && allowDelete && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.DELETE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 // A data relation to the parent removes the link rather than deleting the record,
                 // so only the caption wording changes. Visibility still follows the delete rules.
                 string text = this.ParentRelation == EntityRelationType.DATA ? LanguageService.GetString("Remove.0") : LanguageService.GetString("Delete.0");
-                DefaultActionItemTwo.Caption = string.Format(text, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                DeleteButton.Caption = string.Format(text, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 // Shown only when the parent is a connect record. It uses the same delete
                 // conditions and the same delete permission as the main delete command.
-                RemoveSecondaryButton.Visibility = (PanelMenus.Delete && allowDelete && this.ParentEntity?.EntityType == EntityType.CONNECT && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.DELETE)) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                RemoveSecondaryButton.Caption = string.Format(LanguageService.GetString("Remove.0"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                RemoveButton.Visibility = (PanelMenus.Delete && allowDelete && this.ParentEntity?.EntityType == EntityType.CONNECT && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.DELETE)) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                RemoveButton.Caption = string.Format(LanguageService.GetString("Remove.0"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
 
                 CopyButton.Visibility = PanelMenus.Copy ? BarItemVisibility.Always : BarItemVisibility.Never;
                 CopyButton.Caption = LanguageService.GetString("Copy.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
@@ -139,26 +139,26 @@ namespace PELDEBEX.Client.Entity
 
                 // Hidden unless at least one selected record has a non-empty email address. The
                 // caption becomes plural only when more than one record is selected.
-                CopyAltButton.Visibility = PanelMenus.CopyEmailAddress && hasEmailAddress ? BarItemVisibility.Always : BarItemVisibility.Never;
-                CopyAltButton.Caption = selectionCount <= 1 ? LanguageService.GetString("Copy.Email.Address") : LanguageService.GetString("Copy.Email.Addresses");
+                CopyEmailAddressButton.Visibility = PanelMenus.CopyEmailAddress && hasEmailAddress ? BarItemVisibility.Always : BarItemVisibility.Never;
+                CopyEmailAddressButton.Caption = selectionCount <= 1 ? LanguageService.GetString("Copy.Email.Address") : LanguageService.GetString("Copy.Email.Addresses");
 
-                RemoveItem.Visibility = PanelMenus.CopyDetails ? BarItemVisibility.Always : BarItemVisibility.Never;
-                RemoveItem.Caption = LanguageService.GetString("Copy.Details.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                CopyDetailsButton.Visibility = PanelMenus.CopyDetails ? BarItemVisibility.Always : BarItemVisibility.Never;
+                CopyDetailsButton.Caption = LanguageService.GetString("Copy.Details.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
 
                 PasteButton.Visibility = PanelMenus.Paste ? BarItemVisibility.Always : BarItemVisibility.Never;
 
-                ExpandItem.Visibility = this.PanelMenus.PrintDetails ? BarItemVisibility.Always : BarItemVisibility.Never;
-                ExpandItem.Caption = string.Format(LanguageService.GetString("Print.0.Details"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                PrintDetailsButton.Visibility = this.PanelMenus.PrintDetails ? BarItemVisibility.Always : BarItemVisibility.Never;
+                PrintDetailsButton.Caption = string.Format(LanguageService.GetString("Print.0.Details"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
 
                 // Enable appears only when some selected record is disabled. Disable, below,
                 // appears only when some selected record is enabled.
-                ActionButton.Visibility = PanelMenus.EnableDisable && disabled && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                ActionButton.Caption = String.Format(LanguageService.GetString("Enable.0"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                EnableButton.Visibility = PanelMenus.EnableDisable && disabled && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                EnableButton.Caption = String.Format(LanguageService.GetString("Enable.0"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
 
-                TypeSpecificButton.Visibility = PanelMenus.EnableDisable && enabled && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                TypeSpecificButton.Caption = string.Format(LanguageService.GetString("Disable.0"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                DisableButton.Visibility = PanelMenus.EnableDisable && enabled && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                DisableButton.Caption = string.Format(LanguageService.GetString("Disable.0"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
 
-                CommentButton.Visibility = this.PanelMenus.ShowSummary ? BarItemVisibility.Always : BarItemVisibility.Never;
+                SummaryButton.Visibility = this.PanelMenus.ShowSummary ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 ShowDisabledButton.Visibility = PanelMenus.ShowDisabled ? BarItemVisibility.Always : BarItemVisibility.Never;
 
@@ -167,15 +167,15 @@ namespace PELDEBEX.Client.Entity
 
                 // The comparer is fetched twice, once for each of the two display menus.
                 DisplaySubItem.Visibility = _GetEntityComparer().DisplayOptions != TextDisplayOptions.DISPLAY_INVALID ? BarItemVisibility.Always : BarItemVisibility.Never;
-                ShowAllItem.Visibility = _GetEntityComparer().ShowTypeOptions ? BarItemVisibility.Always : BarItemVisibility.Never;
+                ShowTypeItem.Visibility = _GetEntityComparer().ShowTypeOptions ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Actions
-                EmailSubItem.Visibility = DefaultActionButton.Visibility = SettingsButton.Visibility = PanelMenus.NewEmail && PermissionDB.IsAuthorized(new OwnerItem(ItemType.EMAIL, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                EmailSubItem.Visibility = EmailButton.Visibility = EmailOthersButton.Visibility = PanelMenus.NewEmail && PermissionDB.IsAuthorized(new OwnerItem(ItemType.EMAIL, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 SmsButton.Visibility = PanelMenus.NewSMS && PermissionDB.IsAuthorized(new OwnerItem(ItemType.SMS, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 // Runs after the shared assignment above, so the settings button keeps the email
                 // rule and also needs exactly one selected record. With 0 or 3 selected it is
                 // hidden even when email creation is allowed.
-                SettingsButton.Visibility = SettingsButton.Visibility == BarItemVisibility.Always && selectionCount == 1 ? BarItemVisibility.Always : BarItemVisibility.Never;
+                EmailOthersButton.Visibility = EmailOthersButton.Visibility == BarItemVisibility.Always && selectionCount == 1 ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 EmailSubItem.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Email"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 SmsButton.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Letter.SMS"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
@@ -184,8 +184,8 @@ namespace PELDEBEX.Client.Entity
                 DocumentSubItem.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Letter.Mail"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 // The reports button simply copies the visibility of this button, so it depends on
                 // the same letter permission.
-                ProjectDocumentButton.Visibility = PanelMenus.NewLetter && PermissionDB.IsAuthorized(new OwnerItem(ItemType.LETTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                ReportsButton.Visibility = ProjectDocumentButton.Visibility;
+                DocumentButton.Visibility = PanelMenus.NewLetter && PermissionDB.IsAuthorized(new OwnerItem(ItemType.LETTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                ReportsButton.Visibility = DocumentButton.Visibility;
                 BulkEmailButton.Visibility = this.PanelMenus.NewBulkEmail && PermissionDB.IsAuthorized(new OwnerItem(ItemType.BULK_EMAIL, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 BulkSmsButton.Visibility = this.PanelMenus.NewBulkSMS && PermissionDB.IsAuthorized(new OwnerItem(ItemType.SMS, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
@@ -235,8 +235,8 @@ namespace PELDEBEX.Client.Entity
                 OpportunityButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Opportunity, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 TaskButton.Visibility = this.PanelMenus.NewTask && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 TaskButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Task, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true)); ;
-                SecondaryTaskButton.Visibility = this.PanelMenus.NewTaskWorkflow && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                SecondaryTaskButton.Caption = LanguageService.GetString("Show.Task.Workflow.0", ItemName.Task);         
+                TaskWorkflowButton.Visibility = this.PanelMenus.NewTaskWorkflow && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                TaskWorkflowButton.Caption = LanguageService.GetString("Show.Task.Workflow.0", ItemName.Task);         
 
                 this.EstimateButton.Visibility = this.PanelMenus.NewEstimate && PermissionDB.IsAuthorized(new OwnerItem(ItemType.ESTIMATE, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 this.EstimateButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Estimate, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
@@ -259,16 +259,16 @@ namespace PELDEBEX.Client.Entity
                 InternetButton.Visibility = this.PanelMenus.ShowWebsite ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Social Media
-                FilterButton.Visibility = this.PanelMenus.Facebook ? BarItemVisibility.Always : BarItemVisibility.Never;
-                SearchButton.Visibility = this.PanelMenus.Twitter ? BarItemVisibility.Always : BarItemVisibility.Never;
-                RefreshButton.Visibility = this.PanelMenus.LinkedIn ? BarItemVisibility.Always : BarItemVisibility.Never;
+                FacebookButton.Visibility = this.PanelMenus.Facebook ? BarItemVisibility.Always : BarItemVisibility.Never;
+                TwitterButton.Visibility = this.PanelMenus.Twitter ? BarItemVisibility.Always : BarItemVisibility.Never;
+                LinkedInButton.Visibility = this.PanelMenus.LinkedIn ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Analytics
-                MassEmailButton.Visibility = this.PanelMenus.BulkEmailAnalytics ? BarItemVisibility.Always : BarItemVisibility.Never;
+                BulkEmailAnalyticsButton.Visibility = this.PanelMenus.BulkEmailAnalytics ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Duplicates
-                AllViewButton.Visibility = this.PanelMenus.MergeDuplicates && PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId), AccessRight.MERGE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                AllViewSecondaryButton.Visibility = this.PanelMenus.CheckDuplicates && PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId), AccessRight.MERGE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                MergeButton.Visibility = this.PanelMenus.MergeDuplicates && PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId), AccessRight.MERGE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                DuplicatesButton.Visibility = this.PanelMenus.CheckDuplicates && PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId), AccessRight.MERGE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Contacts Tool
                 AddToProjectItem.Visibility = this.PanelMenus.AddToProject && (PermissionDB.IsAuthorized(new OwnerEntity(EntityType.PROJECT, Global.Global.LoginUserId), AccessRight.POST) || PermissionDB.IsAuthorized(new OwnerEntity(EntityType.PROJECT, Guid.Empty), AccessRight.UPDATE)) ? BarItemVisibility.Always : BarItemVisibility.Never; ;
@@ -279,7 +279,7 @@ namespace PELDEBEX.Client.Entity
                 EditStatusItem.Visibility = this.PanelMenus.EditStatus && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Tool
-                CopyLocalButton.Visibility = BarItemVisibility.Never;
+                PasteLinkButton.Visibility = BarItemVisibility.Never;
                 BirthdayAlarmButton.Visibility = this.PanelMenus.ShowBirthday && PermissionDB.IsAuthorized(new OwnerEntity(PanelEntityType, Global.Global.LoginUserId), AccessRight.READ) ? BarItemVisibility.Always : BarItemVisibility.Never;
             }
             finally

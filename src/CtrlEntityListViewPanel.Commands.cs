@@ -332,12 +332,12 @@ namespace PELDEBEX.Client.Entity {
             // column, shows as pressed.
             m_mnuSortAsc.Down = false;
             m_mnuSortDsc.Down = false;
-            ContactSortAscButton.Down = false;
-            ContactSortDescButton.Down = false;
-            SecondarySortAscButton.Down = false;
-            SecondarySortDescButton.Down = false;
-            PrioritySortAscButton.Down = false;
-            PrioritySortDescButton.Down = false;
+            CreateTimeSortAscButton.Down = false;
+            CreateTimeSortDescButton.Down = false;
+            ModifyTimeSortAscButton.Down = false;
+            ModifyTimeSortDescButton.Down = false;
+            LastContactTimeSortAscButton.Down = false;
+            LastContactTimeSortDescButton.Down = false;
 
             if (sortColumn == SortOptions.Name) {
                 if (sortOrder == SortOrder.Ascending) {
@@ -349,25 +349,25 @@ namespace PELDEBEX.Client.Entity {
 
             if (sortColumn == SortOptions.CreateTime) {
                 if (sortOrder == SortOrder.Ascending) {
-                    ContactSortAscButton.Down = true;
+                    CreateTimeSortAscButton.Down = true;
                 } else if (sortOrder == SortOrder.Descending) {
-                    ContactSortDescButton.Down = true;
+                    CreateTimeSortDescButton.Down = true;
                 }
             }
 
             if (sortColumn == SortOptions.ModifyTime) {
                 if (sortOrder == SortOrder.Ascending) {
-                    SecondarySortAscButton.Down = true;
+                    ModifyTimeSortAscButton.Down = true;
                 } else if (sortOrder == SortOrder.Descending) {
-                    SecondarySortDescButton.Down = true;
+                    ModifyTimeSortDescButton.Down = true;
                 }
             }
 
             if (sortColumn == SortOptions.LastContactTime) {
                 if (sortOrder == SortOrder.Ascending) {
-                    PrioritySortAscButton.Down = true;
+                    LastContactTimeSortAscButton.Down = true;
                 } else if (sortOrder == SortOrder.Descending) {
-                    PrioritySortDescButton.Down = true;
+                    LastContactTimeSortDescButton.Down = true;
                 }
             }
 
@@ -395,17 +395,17 @@ namespace PELDEBEX.Client.Entity {
         }
 
         /// <summary>
-        /// Here LegacySortAsc and LegacySortDesc act as the one-line and multi-line toggles.
+        /// Sets the display option and presses its one-line or multi-line button.
         /// </summary>
         private void ApplyDisplayOptions(TextDisplayOptions value) {
             _GetEntityComparer().DisplayOptions = value;
 
             if (value == TextDisplayOptions.OneLine) {
-                LegacySortAscButton.Down = true;
-                LegacySortDescButton.Down = false;
+                OneLineDisplayButton.Down = true;
+                MultipleLineDisplayButton.Down = false;
             } else if (value == TextDisplayOptions.MultipleLine) {
-                LegacySortAscButton.Down = false;
-                LegacySortDescButton.Down = true;
+                OneLineDisplayButton.Down = false;
+                MultipleLineDisplayButton.Down = true;
             }
 
             // The display text changes the sort key only when sorting by name, so a full re-sort
@@ -421,7 +421,7 @@ namespace PELDEBEX.Client.Entity {
         }
 
         private void ApplyShowType() {
-            _GetEntityComparer().ShowType = ShowAllItem.Down;
+            _GetEntityComparer().ShowType = ShowTypeItem.Down;
             _GetEntityComparer().SaveConfig();
             CtrlListView.ChangeDisplayText();
 

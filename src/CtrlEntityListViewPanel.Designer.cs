@@ -37,32 +37,32 @@ namespace PELDEBEX.Client.Entity
 			this.auxLeftDock = new BarDockControl();
 			this.auxRightDock = new BarDockControl();
 			this.mnuSort = new BarSubItem();
-			this.LegacySortAscButton = new BarButtonItem();
-			this.LegacySortDescButton = new BarButtonItem();
+			this.OneLineDisplayButton = new BarButtonItem();
+			this.MultipleLineDisplayButton = new BarButtonItem();
 			this.m_mnuSortName = new BarCheckItem();
 			this.m_mnuSortType = new BarCheckItem();
 			this.m_mnuSortAsc = new BarButtonItem();
 			this.m_mnuSortDsc = new BarButtonItem();
-			this.PrioritySortAscButton = new BarButtonItem();
-			this.PrioritySortDescButton = new BarButtonItem();
-			this.ExtraSortAscButton = new BarButtonItem();
-			this.ExtraSortDescButton = new BarButtonItem();
-			this.ContactSortAscButton = new BarButtonItem();
-			this.ContactSortDescButton = new BarButtonItem();
-			this.SecondarySortAscButton = new BarButtonItem();
-			this.SecondarySortDescButton = new BarButtonItem();
+			this.LastContactTimeSortAscButton = new BarButtonItem();
+			this.LastContactTimeSortDescButton = new BarButtonItem();
+			this.DialSortAscButton = new BarButtonItem();
+			this.DialSortDescButton = new BarButtonItem();
+			this.CreateTimeSortAscButton = new BarButtonItem();
+			this.CreateTimeSortDescButton = new BarButtonItem();
+			this.ModifyTimeSortAscButton = new BarButtonItem();
+			this.ModifyTimeSortDescButton = new BarButtonItem();
 			this.DisplaySubItem = new BarSubItem();
 			this.DisplayNameButton = new BarButtonItem();
 			this.DisplayCaptionButton = new BarButtonItem();
 			this.NewEntityButton = new BarButtonItem();
 			this.ProjectContactButton = new BarButtonItem();
 			this.ProjectCompanyButton = new BarButtonItem();
-			this.DefaultActionItemOne = new BarButtonItem();
-			this.DefaultActionItemTwo = new BarButtonItem();
-			this.RemoveSecondaryButton = new BarButtonItem();
+			this.EditButton = new BarButtonItem();
+			this.DeleteButton = new BarButtonItem();
+			this.RemoveButton = new BarButtonItem();
 			this.EmailSubItem = new BarSubItem();
-			this.DefaultActionButton = new BarButtonItem();
-			this.SettingsButton = new BarButtonItem();
+			this.EmailButton = new BarButtonItem();
+			this.EmailOthersButton = new BarButtonItem();
 			this.SmsButton = new BarButtonItem();
 			this.BulkEmailButton = new BarButtonItem();
 			this.BulkSmsButton = new BarButtonItem();
@@ -79,33 +79,33 @@ namespace PELDEBEX.Client.Entity
 			this.TicketButton = new BarButtonItem();
 			this.PhoneCallButton = new BarButtonItem();
 			this.CopyButton = new BarButtonItem();
-			this.CopyAltButton = new BarButtonItem();
+			this.CopyEmailAddressButton = new BarButtonItem();
 			this.PasteButton = new BarButtonItem();
 			this.MapButton = new BarButtonItem();
 			this.InternetButton = new BarButtonItem();
-			this.TypeSpecificButton = new BarButtonItem();
+			this.DisableButton = new BarButtonItem();
 			this.ShowDisabledButton = new BarButtonItem();
-			this.ActionButton = new BarButtonItem();
-			this.CommentButton = new BarButtonItem();
-			this.MassEmailButton = new BarButtonItem();
-			this.CopyLocalButton = new BarButtonItem();
+			this.EnableButton = new BarButtonItem();
+			this.SummaryButton = new BarButtonItem();
+			this.BulkEmailAnalyticsButton = new BarButtonItem();
+			this.PasteLinkButton = new BarButtonItem();
 			this.CutItem = new BarButtonItem();
-			this.ShowAllItem = new BarCheckItem();
+			this.ShowTypeItem = new BarCheckItem();
 			this.AddToProjectItem = new BarButtonItem();
-			this.ProjectDocumentButton = new BarButtonItem();
+			this.DocumentButton = new BarButtonItem();
 			this.DocumentSubItem = new BarSubItem();
 			this.ReportsButton = new BarButtonItem();
 			this.EditStatusItem = new BarButtonItem();
 			this.EditPercentItem = new BarButtonItem();
-			this.FilterButton = new BarButtonItem();
-			this.SearchButton = new BarButtonItem();
-			this.RefreshButton = new BarButtonItem();
-			this.ExpandItem = new BarButtonItem();
-			this.RemoveItem = new BarButtonItem();
-			this.AllViewButton = new BarButtonItem();
-			this.AllViewSecondaryButton = new BarButtonItem();
+			this.FacebookButton = new BarButtonItem();
+			this.TwitterButton = new BarButtonItem();
+			this.LinkedInButton = new BarButtonItem();
+			this.PrintDetailsButton = new BarButtonItem();
+			this.CopyDetailsButton = new BarButtonItem();
+			this.MergeButton = new BarButtonItem();
+			this.DuplicatesButton = new BarButtonItem();
 			this.BirthdayAlarmButton = new BarButtonItem();
-			this.SecondaryTaskButton = new BarButtonItem();
+			this.TaskWorkflowButton = new BarButtonItem();
 			this.secondTopDock = new BarDockControl();
 			this.topDock = new BarDockControl();
 			this.secondLeftDock = new BarDockControl();
@@ -128,27 +128,27 @@ namespace PELDEBEX.Client.Entity
 			this.m_barManager.Form = this;
 			this.m_barManager.Items.AddRange(new BarItem[] {
 				this.mnuSort,
-				this.LegacySortAscButton,
-				this.LegacySortDescButton,
+				this.OneLineDisplayButton,
+				this.MultipleLineDisplayButton,
 				this.m_mnuSortAsc,
 				this.m_mnuSortDsc,
-				this.ContactSortAscButton,
-				this.ContactSortDescButton,
-				this.SecondarySortAscButton,
-				this.SecondarySortDescButton,
-				this.PrioritySortAscButton,
-				this.PrioritySortDescButton,
-				this.ExtraSortAscButton,
-				this.ExtraSortDescButton,
+				this.CreateTimeSortAscButton,
+				this.CreateTimeSortDescButton,
+				this.ModifyTimeSortAscButton,
+				this.ModifyTimeSortDescButton,
+				this.LastContactTimeSortAscButton,
+				this.LastContactTimeSortDescButton,
+				this.DialSortAscButton,
+				this.DialSortDescButton,
 				this.DisplaySubItem,
 				this.DisplayNameButton,
 				this.DisplayCaptionButton,
 				this.NewEntityButton,
 				this.ProjectContactButton,
 				this.ProjectCompanyButton,
-				this.DefaultActionItemOne,
-				this.DefaultActionItemTwo,
-				this.RemoveSecondaryButton,
+				this.EditButton,
+				this.DeleteButton,
+				this.RemoveButton,
 				this.EmailSubItem,
 				this.SmsButton,
 				this.BulkEmailButton,
@@ -166,37 +166,37 @@ namespace PELDEBEX.Client.Entity
 				this.TicketButton,
 				this.PhoneCallButton,
 				this.CopyButton,
-				this.CopyAltButton,
+				this.CopyEmailAddressButton,
 				this.PasteButton,
 				this.MapButton,
 				this.InternetButton,
-				this.TypeSpecificButton,
+				this.DisableButton,
 				this.ShowDisabledButton,
-				this.ActionButton,
-				this.DefaultActionButton,
-				this.CommentButton,
-				this.MassEmailButton,
-				this.SettingsButton,
-				this.CopyLocalButton,
+				this.EnableButton,
+				this.EmailButton,
+				this.SummaryButton,
+				this.BulkEmailAnalyticsButton,
+				this.EmailOthersButton,
+				this.PasteLinkButton,
 				this.CutItem,
 				this.m_mnuSortType,
 				this.m_mnuSortName,
-				this.ShowAllItem,
+				this.ShowTypeItem,
 				this.AddToProjectItem,
-				this.ProjectDocumentButton,
+				this.DocumentButton,
 				this.DocumentSubItem,
 				this.ReportsButton,
 				this.EditStatusItem,
 				this.EditPercentItem,
-				this.FilterButton,
-				this.SearchButton,
-				this.RefreshButton,
-				this.ExpandItem,
-				this.RemoveItem,
-				this.AllViewButton,
-				this.AllViewSecondaryButton,
+				this.FacebookButton,
+				this.TwitterButton,
+				this.LinkedInButton,
+				this.PrintDetailsButton,
+				this.CopyDetailsButton,
+				this.MergeButton,
+				this.DuplicatesButton,
 				this.BirthdayAlarmButton,
-				this.SecondaryTaskButton});
+				this.TaskWorkflowButton});
 			this.m_barManager.MaxItemId = 92;
 			// 
 			// auxTopDock
@@ -237,37 +237,37 @@ namespace PELDEBEX.Client.Entity
 			this.mnuSort.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
 			this.mnuSort.Id = 0;
 			this.mnuSort.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
-				new LinkPersistInfo(this.LegacySortAscButton),
-				new LinkPersistInfo(this.LegacySortDescButton),
+				new LinkPersistInfo(this.OneLineDisplayButton),
+				new LinkPersistInfo(this.MultipleLineDisplayButton),
 				new LinkPersistInfo(this.m_mnuSortName),
 				new LinkPersistInfo(this.m_mnuSortType),
 				new LinkPersistInfo(this.m_mnuSortAsc, true),
 				new LinkPersistInfo(this.m_mnuSortDsc),
-				new LinkPersistInfo(this.PrioritySortAscButton, true),
-				new LinkPersistInfo(this.PrioritySortDescButton),
-				new LinkPersistInfo(this.ExtraSortAscButton, true),
-				new LinkPersistInfo(this.ExtraSortDescButton),
-				new LinkPersistInfo(this.ContactSortAscButton, true),
-				new LinkPersistInfo(this.ContactSortDescButton),
-				new LinkPersistInfo(this.SecondarySortAscButton, true),
-				new LinkPersistInfo(this.SecondarySortDescButton)});
+				new LinkPersistInfo(this.LastContactTimeSortAscButton, true),
+				new LinkPersistInfo(this.LastContactTimeSortDescButton),
+				new LinkPersistInfo(this.DialSortAscButton, true),
+				new LinkPersistInfo(this.DialSortDescButton),
+				new LinkPersistInfo(this.CreateTimeSortAscButton, true),
+				new LinkPersistInfo(this.CreateTimeSortDescButton),
+				new LinkPersistInfo(this.ModifyTimeSortAscButton, true),
+				new LinkPersistInfo(this.ModifyTimeSortDescButton)});
 			this.mnuSort.Name = Localization.StringLookup.CAJFBXdvGE(6840);
 			// 
-			// LegacySortAscButton
+			// OneLineDisplayButton
 			// 
-			this.LegacySortAscButton.ButtonStyle = BarButtonStyle.Check;
-			this.LegacySortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(6866);
-			this.LegacySortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.LegacySortAscButton.Id = 46;
-			this.LegacySortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(6890);
+			this.OneLineDisplayButton.ButtonStyle = BarButtonStyle.Check;
+			this.OneLineDisplayButton.Caption = Localization.StringLookup.CAJFBXdvGE(6866);
+			this.OneLineDisplayButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.OneLineDisplayButton.Id = 46;
+			this.OneLineDisplayButton.Name = Localization.StringLookup.CAJFBXdvGE(6890);
 			// 
-			// LegacySortDescButton
+			// MultipleLineDisplayButton
 			// 
-			this.LegacySortDescButton.ButtonStyle = BarButtonStyle.Check;
-			this.LegacySortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(6930);
-			this.LegacySortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.LegacySortDescButton.Id = 47;
-			this.LegacySortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(6952);
+			this.MultipleLineDisplayButton.ButtonStyle = BarButtonStyle.Check;
+			this.MultipleLineDisplayButton.Caption = Localization.StringLookup.CAJFBXdvGE(6930);
+			this.MultipleLineDisplayButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.MultipleLineDisplayButton.Id = 47;
+			this.MultipleLineDisplayButton.Name = Localization.StringLookup.CAJFBXdvGE(6952);
 			// 
 			// m_mnuSortName
 			// 
@@ -299,69 +299,69 @@ namespace PELDEBEX.Client.Entity
 			this.m_mnuSortDsc.Id = 2;
 			this.m_mnuSortDsc.Name = Localization.StringLookup.CAJFBXdvGE(7162);
 			// 
-			// PrioritySortAscButton
+			// LastContactTimeSortAscButton
 			// 
-			this.PrioritySortAscButton.ButtonStyle = BarButtonStyle.Check;
-			this.PrioritySortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7190);
-			this.PrioritySortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.PrioritySortAscButton.Id = 5;
-			this.PrioritySortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7218);
+			this.LastContactTimeSortAscButton.ButtonStyle = BarButtonStyle.Check;
+			this.LastContactTimeSortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7190);
+			this.LastContactTimeSortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.LastContactTimeSortAscButton.Id = 5;
+			this.LastContactTimeSortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7218);
 			// 
-			// PrioritySortDescButton
+			// LastContactTimeSortDescButton
 			// 
-			this.PrioritySortDescButton.ButtonStyle = BarButtonStyle.Check;
-			this.PrioritySortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7262);
-			this.PrioritySortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.PrioritySortDescButton.Id = 6;
-			this.PrioritySortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7292);
+			this.LastContactTimeSortDescButton.ButtonStyle = BarButtonStyle.Check;
+			this.LastContactTimeSortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7262);
+			this.LastContactTimeSortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.LastContactTimeSortDescButton.Id = 6;
+			this.LastContactTimeSortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7292);
 			// 
-			// ExtraSortAscButton
+			// DialSortAscButton
 			// 
-			this.ExtraSortAscButton.ButtonStyle = BarButtonStyle.Check;
-			this.ExtraSortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7338);
-			this.ExtraSortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.ExtraSortAscButton.Id = 7;
-			this.ExtraSortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7360);
+			this.DialSortAscButton.ButtonStyle = BarButtonStyle.Check;
+			this.DialSortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7338);
+			this.DialSortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.DialSortAscButton.Id = 7;
+			this.DialSortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7360);
 			// 
-			// ExtraSortDescButton
+			// DialSortDescButton
 			// 
-			this.ExtraSortDescButton.ButtonStyle = BarButtonStyle.Check;
-			this.ExtraSortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7412);
-			this.ExtraSortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.ExtraSortDescButton.Id = 8;
-			this.ExtraSortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7448);
+			this.DialSortDescButton.ButtonStyle = BarButtonStyle.Check;
+			this.DialSortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7412);
+			this.DialSortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.DialSortDescButton.Id = 8;
+			this.DialSortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7448);
 			// 
-			// ContactSortAscButton
+			// CreateTimeSortAscButton
 			// 
-			this.ContactSortAscButton.ButtonStyle = BarButtonStyle.Check;
-			this.ContactSortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7502);
-			this.ContactSortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.ContactSortAscButton.Id = 3;
-			this.ContactSortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7526);
+			this.CreateTimeSortAscButton.ButtonStyle = BarButtonStyle.Check;
+			this.CreateTimeSortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7502);
+			this.CreateTimeSortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.CreateTimeSortAscButton.Id = 3;
+			this.CreateTimeSortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7526);
 			// 
-			// ContactSortDescButton
+			// CreateTimeSortDescButton
 			// 
-			this.ContactSortDescButton.ButtonStyle = BarButtonStyle.Check;
-			this.ContactSortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7562);
-			this.ContactSortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.ContactSortDescButton.Id = 4;
-			this.ContactSortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7586);
+			this.CreateTimeSortDescButton.ButtonStyle = BarButtonStyle.Check;
+			this.CreateTimeSortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7562);
+			this.CreateTimeSortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.CreateTimeSortDescButton.Id = 4;
+			this.CreateTimeSortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7586);
 			// 
-			// SecondarySortAscButton
+			// ModifyTimeSortAscButton
 			// 
-			this.SecondarySortAscButton.ButtonStyle = BarButtonStyle.Check;
-			this.SecondarySortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7622);
-			this.SecondarySortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.SecondarySortAscButton.Id = 91;
-			this.SecondarySortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7670);
+			this.ModifyTimeSortAscButton.ButtonStyle = BarButtonStyle.Check;
+			this.ModifyTimeSortAscButton.Caption = Localization.StringLookup.CAJFBXdvGE(7622);
+			this.ModifyTimeSortAscButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.ModifyTimeSortAscButton.Id = 91;
+			this.ModifyTimeSortAscButton.Name = Localization.StringLookup.CAJFBXdvGE(7670);
 			// 
-			// SecondarySortDescButton
+			// ModifyTimeSortDescButton
 			// 
-			this.SecondarySortDescButton.ButtonStyle = BarButtonStyle.Check;
-			this.SecondarySortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7730);
-			this.SecondarySortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.SecondarySortDescButton.Id = 92;
-			this.SecondarySortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7778);
+			this.ModifyTimeSortDescButton.ButtonStyle = BarButtonStyle.Check;
+			this.ModifyTimeSortDescButton.Caption = Localization.StringLookup.CAJFBXdvGE(7730);
+			this.ModifyTimeSortDescButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.ModifyTimeSortDescButton.Id = 92;
+			this.ModifyTimeSortDescButton.Name = Localization.StringLookup.CAJFBXdvGE(7778);
 			// 
 			// DisplaySubItem
 			// 
@@ -410,26 +410,26 @@ namespace PELDEBEX.Client.Entity
 			this.ProjectCompanyButton.Id = 3;
 			this.ProjectCompanyButton.Name = Localization.StringLookup.CAJFBXdvGE(8290);
 			// 
-			// DefaultActionItemOne
+			// EditButton
 			// 
-			this.DefaultActionItemOne.Caption = Localization.StringLookup.CAJFBXdvGE(8342);
-			this.DefaultActionItemOne.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
-			this.DefaultActionItemOne.Id = 4;
-			this.DefaultActionItemOne.Name = Localization.StringLookup.CAJFBXdvGE(8356);
+			this.EditButton.Caption = Localization.StringLookup.CAJFBXdvGE(8342);
+			this.EditButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
+			this.EditButton.Id = 4;
+			this.EditButton.Name = Localization.StringLookup.CAJFBXdvGE(8356);
 			// 
-			// DefaultActionItemTwo
+			// DeleteButton
 			// 
-			this.DefaultActionItemTwo.Caption = Localization.StringLookup.CAJFBXdvGE(8378);
-			this.DefaultActionItemTwo.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
-			this.DefaultActionItemTwo.Id = 5;
-			this.DefaultActionItemTwo.Name = Localization.StringLookup.CAJFBXdvGE(8396);
+			this.DeleteButton.Caption = Localization.StringLookup.CAJFBXdvGE(8378);
+			this.DeleteButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
+			this.DeleteButton.Id = 5;
+			this.DeleteButton.Name = Localization.StringLookup.CAJFBXdvGE(8396);
 			// 
-			// RemoveSecondaryButton
+			// RemoveButton
 			// 
-			this.RemoveSecondaryButton.Caption = Localization.StringLookup.CAJFBXdvGE(8422);
-			this.RemoveSecondaryButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
-			this.RemoveSecondaryButton.Id = 6;
-			this.RemoveSecondaryButton.Name = Localization.StringLookup.CAJFBXdvGE(8440);
+			this.RemoveButton.Caption = Localization.StringLookup.CAJFBXdvGE(8422);
+			this.RemoveButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
+			this.RemoveButton.Id = 6;
+			this.RemoveButton.Name = Localization.StringLookup.CAJFBXdvGE(8440);
 			// 
 			// EmailSubItem
 			// 
@@ -437,21 +437,21 @@ namespace PELDEBEX.Client.Entity
 			this.EmailSubItem.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6564));
 			this.EmailSubItem.Id = 11;
 			this.EmailSubItem.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
-				new LinkPersistInfo(this.DefaultActionButton),
-				new LinkPersistInfo(this.SettingsButton)});
+				new LinkPersistInfo(this.EmailButton),
+				new LinkPersistInfo(this.EmailOthersButton)});
 			this.EmailSubItem.Name = Localization.StringLookup.CAJFBXdvGE(8544);
 			// 
-			// DefaultActionButton
+			// EmailButton
 			// 
-			this.DefaultActionButton.Caption = Localization.StringLookup.CAJFBXdvGE(8574);
-			this.DefaultActionButton.Id = 41;
-			this.DefaultActionButton.Name = Localization.StringLookup.CAJFBXdvGE(8634);
+			this.EmailButton.Caption = Localization.StringLookup.CAJFBXdvGE(8574);
+			this.EmailButton.Id = 41;
+			this.EmailButton.Name = Localization.StringLookup.CAJFBXdvGE(8634);
 			// 
-			// SettingsButton
+			// EmailOthersButton
 			// 
-			this.SettingsButton.Caption = Localization.StringLookup.CAJFBXdvGE(8682);
-			this.SettingsButton.Id = 42;
-			this.SettingsButton.Name = Localization.StringLookup.CAJFBXdvGE(8748);
+			this.EmailOthersButton.Caption = Localization.StringLookup.CAJFBXdvGE(8682);
+			this.EmailOthersButton.Id = 42;
+			this.EmailOthersButton.Name = Localization.StringLookup.CAJFBXdvGE(8748);
 			// 
 			// SmsButton
 			// 
@@ -560,12 +560,12 @@ namespace PELDEBEX.Client.Entity
 			this.CopyButton.Id = 19;
 			this.CopyButton.Name = Localization.StringLookup.CAJFBXdvGE(10062);
 			// 
-			// CopyAltButton
+			// CopyEmailAddressButton
 			// 
-			this.CopyAltButton.Caption = Localization.StringLookup.CAJFBXdvGE(10084);
-			this.CopyAltButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6746));
-			this.CopyAltButton.Id = 20;
-			this.CopyAltButton.Name = Localization.StringLookup.CAJFBXdvGE(10124);
+			this.CopyEmailAddressButton.Caption = Localization.StringLookup.CAJFBXdvGE(10084);
+			this.CopyEmailAddressButton.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6746));
+			this.CopyEmailAddressButton.Id = 20;
+			this.CopyEmailAddressButton.Name = Localization.StringLookup.CAJFBXdvGE(10124);
 			// 
 			// PasteButton
 			// 
@@ -588,11 +588,11 @@ namespace PELDEBEX.Client.Entity
 			this.InternetButton.Id = 28;
 			this.InternetButton.Name = Localization.StringLookup.CAJFBXdvGE(10286);
 			// 
-			// TypeSpecificButton
+			// DisableButton
 			// 
-			this.TypeSpecificButton.Caption = Localization.StringLookup.CAJFBXdvGE(10322);
-			this.TypeSpecificButton.Id = 29;
-			this.TypeSpecificButton.Name = Localization.StringLookup.CAJFBXdvGE(10342);
+			this.DisableButton.Caption = Localization.StringLookup.CAJFBXdvGE(10322);
+			this.DisableButton.Id = 29;
+			this.DisableButton.Name = Localization.StringLookup.CAJFBXdvGE(10342);
 			// 
 			// ShowDisabledButton
 			// 
@@ -601,29 +601,29 @@ namespace PELDEBEX.Client.Entity
 			this.ShowDisabledButton.Id = 30;
 			this.ShowDisabledButton.Name = Localization.StringLookup.CAJFBXdvGE(10402);
 			// 
-			// ActionButton
+			// EnableButton
 			// 
-			this.ActionButton.Caption = Localization.StringLookup.CAJFBXdvGE(10440);
-			this.ActionButton.Id = 31;
-			this.ActionButton.Name = Localization.StringLookup.CAJFBXdvGE(10458);
+			this.EnableButton.Caption = Localization.StringLookup.CAJFBXdvGE(10440);
+			this.EnableButton.Id = 31;
+			this.EnableButton.Name = Localization.StringLookup.CAJFBXdvGE(10458);
 			// 
-			// CommentButton
+			// SummaryButton
 			// 
-			this.CommentButton.Caption = Localization.StringLookup.CAJFBXdvGE(10484);
-			this.CommentButton.Id = 33;
-			this.CommentButton.Name = Localization.StringLookup.CAJFBXdvGE(10514);
+			this.SummaryButton.Caption = Localization.StringLookup.CAJFBXdvGE(10484);
+			this.SummaryButton.Id = 33;
+			this.SummaryButton.Name = Localization.StringLookup.CAJFBXdvGE(10514);
 			// 
-			// MassEmailButton
+			// BulkEmailAnalyticsButton
 			// 
-			this.MassEmailButton.Caption = Localization.StringLookup.CAJFBXdvGE(10550);
-			this.MassEmailButton.Id = 63;
-			this.MassEmailButton.Name = Localization.StringLookup.CAJFBXdvGE(10592);
+			this.BulkEmailAnalyticsButton.Caption = Localization.StringLookup.CAJFBXdvGE(10550);
+			this.BulkEmailAnalyticsButton.Id = 63;
+			this.BulkEmailAnalyticsButton.Name = Localization.StringLookup.CAJFBXdvGE(10592);
 			// 
-			// CopyLocalButton
+			// PasteLinkButton
 			// 
-			this.CopyLocalButton.Caption = Localization.StringLookup.CAJFBXdvGE(10640);
-			this.CopyLocalButton.Id = 52;
-			this.CopyLocalButton.Name = Localization.StringLookup.CAJFBXdvGE(10670);
+			this.PasteLinkButton.Caption = Localization.StringLookup.CAJFBXdvGE(10640);
+			this.PasteLinkButton.Id = 52;
+			this.PasteLinkButton.Name = Localization.StringLookup.CAJFBXdvGE(10670);
 			// 
 			// CutItem
 			// 
@@ -632,12 +632,12 @@ namespace PELDEBEX.Client.Entity
 			this.CutItem.Id = 56;
 			this.CutItem.Name = Localization.StringLookup.CAJFBXdvGE(10716);
 			// 
-			// ShowAllItem
+			// ShowTypeItem
 			// 
-			this.ShowAllItem.Caption = Localization.StringLookup.CAJFBXdvGE(10736);
-			this.ShowAllItem.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
-			this.ShowAllItem.Id = 60;
-			this.ShowAllItem.Name = Localization.StringLookup.CAJFBXdvGE(10766);
+			this.ShowTypeItem.Caption = Localization.StringLookup.CAJFBXdvGE(10736);
+			this.ShowTypeItem.CategoryGuid = new Guid(Localization.StringLookup.CAJFBXdvGE(6658));
+			this.ShowTypeItem.Id = 60;
+			this.ShowTypeItem.Name = Localization.StringLookup.CAJFBXdvGE(10766);
 			// 
 			// AddToProjectItem
 			// 
@@ -645,18 +645,18 @@ namespace PELDEBEX.Client.Entity
 			this.AddToProjectItem.Id = 62;
 			this.AddToProjectItem.Name = Localization.StringLookup.CAJFBXdvGE(10838);
 			// 
-			// ProjectDocumentButton
+			// DocumentButton
 			// 
-			this.ProjectDocumentButton.Caption = Localization.StringLookup.CAJFBXdvGE(10876);
-			this.ProjectDocumentButton.Id = 64;
-			this.ProjectDocumentButton.Name = Localization.StringLookup.CAJFBXdvGE(10912);
+			this.DocumentButton.Caption = Localization.StringLookup.CAJFBXdvGE(10876);
+			this.DocumentButton.Id = 64;
+			this.DocumentButton.Name = Localization.StringLookup.CAJFBXdvGE(10912);
 			// 
 			// DocumentSubItem
 			// 
 			this.DocumentSubItem.Caption = Localization.StringLookup.CAJFBXdvGE(10962);
 			this.DocumentSubItem.Id = 66;
 			this.DocumentSubItem.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
-				new LinkPersistInfo(this.ProjectDocumentButton),
+				new LinkPersistInfo(this.DocumentButton),
 				new LinkPersistInfo(this.ReportsButton)});
 			this.DocumentSubItem.Name = Localization.StringLookup.CAJFBXdvGE(11008);
 			// 
@@ -679,50 +679,50 @@ namespace PELDEBEX.Client.Entity
 			this.EditPercentItem.Id = 69;
 			this.EditPercentItem.Name = Localization.StringLookup.CAJFBXdvGE(11252);
 			// 
-			// FilterButton
+			// FacebookButton
 			// 
-			this.FilterButton.Caption = Localization.StringLookup.CAJFBXdvGE(11304);
-			this.FilterButton.Id = 73;
-			this.FilterButton.ImageOptions.Image = Resources.facebook;
-			this.FilterButton.Name = Localization.StringLookup.CAJFBXdvGE(11324);
+			this.FacebookButton.Caption = Localization.StringLookup.CAJFBXdvGE(11304);
+			this.FacebookButton.Id = 73;
+			this.FacebookButton.ImageOptions.Image = Resources.facebook;
+			this.FacebookButton.Name = Localization.StringLookup.CAJFBXdvGE(11324);
 			// 
-			// SearchButton
+			// TwitterButton
 			// 
-			this.SearchButton.Caption = Localization.StringLookup.CAJFBXdvGE(11354);
-			this.SearchButton.Id = 74;
-			this.SearchButton.ImageOptions.Image = Resources.twitter;
-			this.SearchButton.Name = Localization.StringLookup.CAJFBXdvGE(11372);
+			this.TwitterButton.Caption = Localization.StringLookup.CAJFBXdvGE(11354);
+			this.TwitterButton.Id = 74;
+			this.TwitterButton.ImageOptions.Image = Resources.twitter;
+			this.TwitterButton.Name = Localization.StringLookup.CAJFBXdvGE(11372);
 			// 
-			// RefreshButton
+			// LinkedInButton
 			// 
-			this.RefreshButton.Caption = Localization.StringLookup.CAJFBXdvGE(11400);
-			this.RefreshButton.Id = 75;
-			this.RefreshButton.ImageOptions.Image = Resources.linked_in;
-			this.RefreshButton.Name = Localization.StringLookup.CAJFBXdvGE(11420);
+			this.LinkedInButton.Caption = Localization.StringLookup.CAJFBXdvGE(11400);
+			this.LinkedInButton.Id = 75;
+			this.LinkedInButton.ImageOptions.Image = Resources.linked_in;
+			this.LinkedInButton.Name = Localization.StringLookup.CAJFBXdvGE(11420);
 			// 
-			// ExpandItem
+			// PrintDetailsButton
 			// 
-			this.ExpandItem.Caption = Localization.StringLookup.CAJFBXdvGE(11450);
-			this.ExpandItem.Id = 77;
-			this.ExpandItem.Name = Localization.StringLookup.CAJFBXdvGE(11470);
+			this.PrintDetailsButton.Caption = Localization.StringLookup.CAJFBXdvGE(11450);
+			this.PrintDetailsButton.Id = 77;
+			this.PrintDetailsButton.Name = Localization.StringLookup.CAJFBXdvGE(11470);
 			// 
-			// RemoveItem
+			// CopyDetailsButton
 			// 
-			this.RemoveItem.Caption = Localization.StringLookup.CAJFBXdvGE(11494);
-			this.RemoveItem.Id = 78;
-			this.RemoveItem.Name = Localization.StringLookup.CAJFBXdvGE(11522);
+			this.CopyDetailsButton.Caption = Localization.StringLookup.CAJFBXdvGE(11494);
+			this.CopyDetailsButton.Id = 78;
+			this.CopyDetailsButton.Name = Localization.StringLookup.CAJFBXdvGE(11522);
 			// 
-			// AllViewButton
+			// MergeButton
 			// 
-			this.AllViewButton.Caption = Localization.StringLookup.CAJFBXdvGE(11558);
-			this.AllViewButton.Id = 81;
-			this.AllViewButton.Name = Localization.StringLookup.CAJFBXdvGE(11596);
+			this.MergeButton.Caption = Localization.StringLookup.CAJFBXdvGE(11558);
+			this.MergeButton.Id = 81;
+			this.MergeButton.Name = Localization.StringLookup.CAJFBXdvGE(11596);
 			// 
-			// AllViewSecondaryButton
+			// DuplicatesButton
 			// 
-			this.AllViewSecondaryButton.Caption = Localization.StringLookup.CAJFBXdvGE(11640);
-			this.AllViewSecondaryButton.Id = 86;
-			this.AllViewSecondaryButton.Name = Localization.StringLookup.CAJFBXdvGE(11676);
+			this.DuplicatesButton.Caption = Localization.StringLookup.CAJFBXdvGE(11640);
+			this.DuplicatesButton.Id = 86;
+			this.DuplicatesButton.Name = Localization.StringLookup.CAJFBXdvGE(11676);
 			// 
 			// BirthdayAlarmButton
 			// 
@@ -730,11 +730,11 @@ namespace PELDEBEX.Client.Entity
 			this.BirthdayAlarmButton.Id = 88;
 			this.BirthdayAlarmButton.Name = Localization.StringLookup.CAJFBXdvGE(11748);
 			// 
-			// SecondaryTaskButton
+			// TaskWorkflowButton
 			// 
-			this.SecondaryTaskButton.Caption = Localization.StringLookup.CAJFBXdvGE(11786);
-			this.SecondaryTaskButton.Id = 87;
-			this.SecondaryTaskButton.Name = Localization.StringLookup.CAJFBXdvGE(11816);
+			this.TaskWorkflowButton.Caption = Localization.StringLookup.CAJFBXdvGE(11786);
+			this.TaskWorkflowButton.Id = 87;
+			this.TaskWorkflowButton.Name = Localization.StringLookup.CAJFBXdvGE(11816);
 			// 
 			// secondTopDock
 			// 
@@ -771,7 +771,7 @@ namespace PELDEBEX.Client.Entity
 			// m_ppuMain
 			// 
 			this.m_ppuMain.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
-				new LinkPersistInfo(this.DefaultActionItemOne),
+				new LinkPersistInfo(this.EditButton),
 				new LinkPersistInfo(this.EditStatusItem),
 				new LinkPersistInfo(this.EditPercentItem),
 				new LinkPersistInfo(this.NewEntityButton, true),
@@ -792,34 +792,34 @@ namespace PELDEBEX.Client.Entity
 				new LinkPersistInfo(this.RosterButton),
 				new LinkPersistInfo(this.AddToRosterButton),
 				new LinkPersistInfo(this.TaskButton),
-				new LinkPersistInfo(this.SecondaryTaskButton),
+				new LinkPersistInfo(this.TaskWorkflowButton),
 				new LinkPersistInfo(this.OpportunityButton),
 				new LinkPersistInfo(this.EstimateButton),
 				new LinkPersistInfo(this.InvoiceButton),
 				new LinkPersistInfo(this.WaybillButton),
 				new LinkPersistInfo(this.TicketButton),
 				new LinkPersistInfo(this.PhoneCallButton, true),
-				new LinkPersistInfo(this.FilterButton, true),
-				new LinkPersistInfo(this.SearchButton),
-				new LinkPersistInfo(this.RefreshButton),
+				new LinkPersistInfo(this.FacebookButton, true),
+				new LinkPersistInfo(this.TwitterButton),
+				new LinkPersistInfo(this.LinkedInButton),
 				new LinkPersistInfo(this.MapButton, true),
 				new LinkPersistInfo(this.CutItem, true),
 				new LinkPersistInfo(this.CopyButton),
-				new LinkPersistInfo(this.CopyAltButton),
-				new LinkPersistInfo(this.RemoveItem),
+				new LinkPersistInfo(this.CopyEmailAddressButton),
+				new LinkPersistInfo(this.CopyDetailsButton),
 				new LinkPersistInfo(this.PasteButton),
-				new LinkPersistInfo(this.CopyLocalButton),
-				new LinkPersistInfo(this.ExpandItem),
-				new LinkPersistInfo(this.ActionButton, true),
-				new LinkPersistInfo(this.TypeSpecificButton, true),
+				new LinkPersistInfo(this.PasteLinkButton),
+				new LinkPersistInfo(this.PrintDetailsButton),
+				new LinkPersistInfo(this.EnableButton, true),
+				new LinkPersistInfo(this.DisableButton, true),
 				new LinkPersistInfo(this.ShowDisabledButton),
-				new LinkPersistInfo(this.DefaultActionItemTwo, true),
-				new LinkPersistInfo(this.RemoveSecondaryButton),
-				new LinkPersistInfo(this.ShowAllItem, true),
-				new LinkPersistInfo(this.CommentButton, true),
-				new LinkPersistInfo(this.MassEmailButton, true),
-				new LinkPersistInfo(this.AllViewSecondaryButton, true),
-				new LinkPersistInfo(this.AllViewButton),
+				new LinkPersistInfo(this.DeleteButton, true),
+				new LinkPersistInfo(this.RemoveButton),
+				new LinkPersistInfo(this.ShowTypeItem, true),
+				new LinkPersistInfo(this.SummaryButton, true),
+				new LinkPersistInfo(this.BulkEmailAnalyticsButton, true),
+				new LinkPersistInfo(this.DuplicatesButton, true),
+				new LinkPersistInfo(this.MergeButton),
 				new LinkPersistInfo(this.BirthdayAlarmButton, true)});
 			this.m_ppuMain.Manager = this.m_barManager;
 			this.m_ppuMain.Name = Localization.StringLookup.CAJFBXdvGE(11854);

@@ -133,12 +133,12 @@ namespace PELDEBEX.Client.Entity
             // The copy-as-link button is shown only alongside a visible paste entry and only when
             // the clipboard depot item carries the Copy flag, tested bitwise so Move|Copy also
             // qualifies.
-            this.CopyLocalButton.Visibility = this.PasteButton.Visibility == BarItemVisibility.Always &&
+            this.PasteLinkButton.Visibility = this.PasteButton.Visibility == BarItemVisibility.Always &&
                 item != null && (item.DragDropAction & DragDropAction.Copy) > 0 ? BarItemVisibility.Always : BarItemVisibility.Never;
 
             // The caption is set even when the button stays hidden, so it is current the next time
             // the menu is refreshed.
-            this.CopyLocalButton.Caption = LanguageService.GetString("PasteLink") + " <" + pasteText;
+            this.PasteLinkButton.Caption = LanguageService.GetString("PasteLink") + " <" + pasteText;
         }
         #endregion OnEventPaste
 

@@ -48,35 +48,35 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         {
             ApplySortOrder(SortOrder.Descending, SortOptions.Name);
         }
-        else if (e.Item == ContactSortAscButton)
+        else if (e.Item == CreateTimeSortAscButton)
         {
             ApplySortOrder(SortOrder.Ascending, SortOptions.Contact);
         }
-        else if (e.Item == ContactSortDescButton)
+        else if (e.Item == CreateTimeSortDescButton)
         {
             ApplySortOrder(SortOrder.Descending, SortOptions.Contact);
         }
-        else if (e.Item == SecondarySortAscButton)
+        else if (e.Item == ModifyTimeSortAscButton)
         {
             ApplySortOrder(SortOrder.Ascending, SortOptions.Secondary);
         }
-        else if (e.Item == SecondarySortDescButton)
+        else if (e.Item == ModifyTimeSortDescButton)
         {
             ApplySortOrder(SortOrder.Descending, SortOptions.Secondary);
         }
-        else if (e.Item == PrioritySortAscButton)
+        else if (e.Item == LastContactTimeSortAscButton)
         {
             ApplySortOrder(SortOrder.Ascending, SortOptions.Priority);
         }
-        else if (e.Item == PrioritySortDescButton)
+        else if (e.Item == LastContactTimeSortDescButton)
         {
             ApplySortOrder(SortOrder.Descending, SortOptions.Priority);
         }
-        else if (e.Item == LegacySortAscButton)
+        else if (e.Item == OneLineDisplayButton)
         {
             ApplyDisplayOptions(TextDisplayOptions.Name);
         }
-        else if (e.Item == LegacySortDescButton)
+        else if (e.Item == MultipleLineDisplayButton)
         {
             ApplyDisplayOptions(TextDisplayOptions.Caption);
         }
@@ -88,7 +88,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         {
             SetSortByType(false);
         }
-        else if (e.Item == ShowAllItem)
+        else if (e.Item == ShowTypeItem)
         {
             ApplyShowType();
         }
@@ -112,19 +112,19 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         {
             PasteFromClipboard();
         }
-        else if (e.Item == CopyLocalButton)
+        else if (e.Item == PasteLinkButton)
         {
             StartDrag();
         }
-        else if (e.Item == RemoveItem)
+        else if (e.Item == CopyDetailsButton)
         {
             CopyPlainText();
         }
-        else if (e.Item == ExpandItem)
+        else if (e.Item == PrintDetailsButton)
         {
             PrintSelected();
         }
-        else if (e.Item == CopyAltButton)
+        else if (e.Item == CopyEmailAddressButton)
         {
             ItemAction.CopyEmailAddress(this);
         }
@@ -135,7 +135,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
             base.IsShowDisabled = !base.IsShowDisabled;
             SetShowDisabledOptions(base.IsShowDisabled);
         }
-        else if (e.Item == CommentButton)
+        else if (e.Item == SummaryButton)
         {
             ItemAction.ShowSummary(this);
         }
@@ -151,14 +151,14 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         {
             EditPercent();
         }
-        else if (e.Item != MassEmailButton)
+        else if (e.Item != BulkEmailAnalyticsButton)
         {
-            if (e.Item == AllViewButton)
+            if (e.Item == MergeButton)
             {
                 ShowMergeForm();
                 return;
             }
-            if (e.Item == AllViewSecondaryButton)
+            if (e.Item == DuplicatesButton)
             {
                 ShowDuplicateManager();
                 return;
@@ -282,17 +282,17 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
     {
         // Only an action currently shown in the bar can be triggered this way, so hidden actions
         // stay unreachable.
-        if (DefaultActionItemOne.Visibility == BarItemVisibility.Always)
+        if (EditButton.Visibility == BarItemVisibility.Always)
         {
-            m_ItemClick(this, new ItemClickEventArgs(DefaultActionItemOne, null, MouseButtons.None));
+            m_ItemClick(this, new ItemClickEventArgs(EditButton, null, MouseButtons.None));
         }
     }
 
     private void OnDefaultActionTwoClicked(object sender, ISinglePanel panel, IList<IEntityItem> entityItems, IEntityItem entityItem, ItemType itemType, Item item)
     {
-        if (DefaultActionItemTwo.Visibility == BarItemVisibility.Always)
+        if (DeleteButton.Visibility == BarItemVisibility.Always)
         {
-            m_ItemClick(this, new ItemClickEventArgs(DefaultActionItemTwo, null, MouseButtons.None));
+            m_ItemClick(this, new ItemClickEventArgs(DeleteButton, null, MouseButtons.None));
         }
     }
 
@@ -497,7 +497,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
             IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
             IEntityItem selectedItem = ((count == 1) ? selectedEntities[0] : null);
             base.CtrlListView.RemoveItem(entityItem.Id);
-            // Selection is captured before RemoveItem, since removal can change it. A notify is
+            // Selection is captured before CopyDetailsButton, since removal can change it. A notify is
             // raised when the sole selected item was removed, or when one of exactly two selected
             // was, leaving a single selection. With three or more selected nothing is raised here.
             if (selectedItem?.Entity == entityItem.Entity || (count == 2 && selectedEntities.Any(selected => selected.Entity == entityItem.Entity)))
@@ -548,7 +548,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                 return;
             }
             IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
-            // Non-short-circuit & is deliberate: RemoveItem must run even when the selection check
+            // Non-short-circuit & is deliberate: CopyDetailsButton must run even when the selection check
             // or IfVisible is false, so the item always leaves the list. An event is raised only
             // if all three hold.
             bool shouldRaise = ((selectedEntities.Count == 0) ? Guid.Empty : selectedEntities[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
@@ -593,7 +593,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                 }
             }
             IList<IEntityItem> selectedEntities2 = base.CtrlListView.SelectedEntities;
-            // Same non-short-circuit & as the child branch: RemoveItem always runs. The selection
+            // Same non-short-circuit & as the child branch: CopyDetailsButton always runs. The selection
             // is read before removal, so its first entry still reflects the removed item. An empty
             // selection compares Guid.Empty, which matches only if entity.Id is also empty.
             bool shouldRaise2 = ((selectedEntities2.Count == 0) ? Guid.Empty : selectedEntities2[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;

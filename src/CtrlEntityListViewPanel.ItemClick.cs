@@ -57,19 +57,19 @@ namespace PELDEBEX.Client.Entity
             // branches only ever runs the earlier one.
             if (e.Item == NewEntityButton)
                 ItemAction.AddItem(this);
-            else if (e.Item == DefaultActionItemOne)
+            else if (e.Item == EditButton)
                 ItemAction.EditItem(this);
-            else if (e.Item == DefaultActionItemTwo)
+            else if (e.Item == DeleteButton)
                 ItemAction.DeleteItem(this, false);
-            else if (e.Item == RemoveSecondaryButton)
+            else if (e.Item == RemoveButton)
                 ItemAction.DeleteItem(this, true);
 
             #region Emails
 
-            else if (e.Item == EmailSubItem || e.Item == DefaultActionButton)
+            else if (e.Item == EmailSubItem || e.Item == EmailButton)
             {
                 // The email sub-item sits in the m_ppuMain popup, so the popup is closed before
-                // composing; DefaultActionButton is not in it and skips this.
+                // composing; EmailButton is not in it and skips this.
                 if (e.Item == EmailSubItem)
                     m_ppuMain.HidePopup();
                 ItemAction.NewEmail(this);
@@ -91,13 +91,11 @@ namespace PELDEBEX.Client.Entity
 
             #region Letters
 
-            else if (e.Item == SettingsButton)
+            else if (e.Item == EmailOthersButton)
             {
-                // Branches route by reference, not by name: SettingsButton opens NewEmailOthers
-                // here, so renaming a field changes nothing about what it does.
                 ItemAction.NewEmailOthers(this);
             }
-            else if (e.Item == ProjectDocumentButton || e.Item == DocumentSubItem)
+            else if (e.Item == DocumentButton || e.Item == DocumentSubItem)
             {
                 ItemAction.NewLetter(this);
             }
@@ -149,7 +147,7 @@ namespace PELDEBEX.Client.Entity
 
             else if (e.Item == TaskButton)
                 ItemAction.NewTask(this);
-            else if (e.Item == SecondaryTaskButton)
+            else if (e.Item == TaskWorkflowButton)
                 ItemAction.TaskTemplate(this);
 
             #endregion Tasks
@@ -185,20 +183,20 @@ namespace PELDEBEX.Client.Entity
 
             else if (e.Item == InternetButton)
                 ItemAction.ShowWebsite(this);
-            else if (e.Item == FilterButton)
+            else if (e.Item == FacebookButton)
                 ItemAction.Facebook(this);
-            else if (e.Item == SearchButton)
+            else if (e.Item == TwitterButton)
                 ItemAction.Twitter(this);
-            else if (e.Item == RefreshButton)
+            else if (e.Item == LinkedInButton)
                 ItemAction.LinkedIn(this);
 
             #endregion People and Companies
 
             #region Users/ Resources
 
-            else if (e.Item == ActionButton)
+            else if (e.Item == EnableButton)
                 ItemAction.EnableDisable(this, false);
-            else if (e.Item == TypeSpecificButton)
+            else if (e.Item == DisableButton)
                 ItemAction.EnableDisable(this, true);
 
             #endregion Users/ Resources

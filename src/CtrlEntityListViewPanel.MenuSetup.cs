@@ -60,9 +60,9 @@ namespace PELDEBEX.Client.Entity
                 
                 ProjectContactButton.ImageIndex = ControlIconList.Contact;
                 ProjectCompanyButton.ImageIndex = ControlIconList.Company;
-                DefaultActionItemTwo.ImageIndex = ControlIconList.Remove;
-                RemoveSecondaryButton.ImageIndex = ControlIconList.Remove;
-                DefaultActionItemOne.ImageIndex = ControlIconList.Edit;
+                DeleteButton.ImageIndex = ControlIconList.Remove;
+                RemoveButton.ImageIndex = ControlIconList.Remove;
+                EditButton.ImageIndex = ControlIconList.Edit;
                 EmailSubItem.ImageIndex = ControlIconList.Email;
                 SmsButton.ImageIndex = ControlIconList.SMS;
                 DocumentSubItem.ImageIndex = ControlIconList.Document;
@@ -70,7 +70,7 @@ namespace PELDEBEX.Client.Entity
                 BulkSmsButton.ImageIndex = ControlIconList.SMS;
                 PhoneCallButton.ImageIndex = ControlIconList.PhoneCall;
                 PasteButton.ImageIndex = ControlIconList.Paste;
-                CopyLocalButton.ImageIndex = ControlIconList.CopyLocal;
+                PasteLinkButton.ImageIndex = ControlIconList.CopyLocal;
                 MapButton.ImageIndex = ControlIconList.Map;
                 AppointmentButton.ImageIndex = ControlIconList.Appointment;
                 CalendarShareSubItem.ImageIndex = ControlIconList.CalendarShare;
@@ -83,16 +83,16 @@ namespace PELDEBEX.Client.Entity
                 WaybillButton.ImageIndex = ControlIconList.Waybill;
                 TicketButton.ImageIndex = ControlIconList.Ticket;
                 TaskButton.ImageIndex = ControlIconList.Task;
-                SecondaryTaskButton.ImageIndex = ControlIconList.Task;
+                TaskWorkflowButton.ImageIndex = ControlIconList.Task;
                 InternetButton.ImageIndex = ControlIconList.Internet;
-                CommentButton.ImageIndex = ControlIconList.Comment;
+                SummaryButton.ImageIndex = ControlIconList.Comment;
                 CopyButton.ImageIndex = ControlIconList.Copy;
-                CopyAltButton.ImageIndex = ControlIconList.Copy;
+                CopyEmailAddressButton.ImageIndex = ControlIconList.Copy;
                 AddToProjectItem.ImageIndex = ControlIconList.ProjectShare;
-                MassEmailButton.ImageIndex = ControlIconList.BulkEmail;
-                AllViewButton.ImageIndex = ControlIconList.AllView;
-                AllViewSecondaryButton.ImageIndex = ControlIconList.AllView;
-                ExpandItem.ImageIndex = ControlIconList.Print;
+                BulkEmailAnalyticsButton.ImageIndex = ControlIconList.BulkEmail;
+                MergeButton.ImageIndex = ControlIconList.AllView;
+                DuplicatesButton.ImageIndex = ControlIconList.AllView;
+                PrintDetailsButton.ImageIndex = ControlIconList.Print;
                 BirthdayAlarmButton.ImageIndex = ControlIconList.BirthdayAlarm;
 
                 // Turns off the ListView's built-in sorting, so the order comes only from the
@@ -119,50 +119,50 @@ namespace PELDEBEX.Client.Entity
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
-                        ContactSortAscButton.Down = true;
+                        CreateTimeSortAscButton.Down = true;
                     }
                     else if (comparer.SortOrder == System.Windows.Forms.SortOrder.Descending)
                     {
-                        ContactSortDescButton.Down = true;
+                        CreateTimeSortDescButton.Down = true;
                     }
                 }
                 else if(comparer.SortOptions == SortOptions.ByRate)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
-                        SecondarySortAscButton.Down = true;
+                        ModifyTimeSortAscButton.Down = true;
                     }
                     else if (comparer.SortOrder == System.Windows.Forms.SortOrder.Descending)
                     {
-                        SecondarySortDescButton.Down = true;
+                        ModifyTimeSortDescButton.Down = true;
                     }
                 }
                 else if (comparer.SortOptions == SortOptions.ByPriority)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
-                        PrioritySortAscButton.Down = true;
+                        LastContactTimeSortAscButton.Down = true;
                     }
                     else if (comparer.SortOrder == System.Windows.Forms.SortOrder.Descending)
                     {
-                        PrioritySortDescButton.Down = true;
+                        LastContactTimeSortDescButton.Down = true;
                     }
                 }
                 else if (comparer.SortOptions == SortOptions.ByDial)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
-                        ExtraSortAscButton.Down = true;
+                        DialSortAscButton.Down = true;
                     }
                     else if (comparer.SortOrder == System.Windows.Forms.SortOrder.Descending)
                     {
-                        ExtraSortDescButton.Down = true;
+                        DialSortDescButton.Down = true;
                     }
                 }
 
-                // ShowAllItem is driven by the comparer's ShowType flag. The type and name sort
+                // ShowTypeItem is driven by the comparer's ShowType flag. The type and name sort
                 // items below are shown only when the comparer offers type options.
-                ShowAllItem.Down = comparer.ShowType;
+                ShowTypeItem.Down = comparer.ShowType;
 
                 if(comparer.ShowTypeOptions)
                 {
@@ -198,27 +198,27 @@ namespace PELDEBEX.Client.Entity
 
                 // The ByDial branch above may have pressed an extra sort button, but that button
                 // is always hidden here. The saved choice is then kept without a visible control.
-                LegacySortAscButton.Visibility = LegacySortDescButton.Visibility = BarItemVisibility.Never;
-                ExtraSortAscButton.Visibility = ExtraSortDescButton.Visibility = BarItemVisibility.Never;
+                OneLineDisplayButton.Visibility = MultipleLineDisplayButton.Visibility = BarItemVisibility.Never;
+                DialSortAscButton.Visibility = DialSortDescButton.Visibility = BarItemVisibility.Never;
 
                 // Status sort buttons are offered only for contacts. Rate sort buttons are offered
                 // for contacts and companies.
                 if (PanelEntityType == EntityType.Contact)
                 {
-                    ContactSortAscButton.Visibility = ContactSortDescButton.Visibility = BarItemVisibility.Always;
+                    CreateTimeSortAscButton.Visibility = CreateTimeSortDescButton.Visibility = BarItemVisibility.Always;
                 }
                 else
                 {
-                    ContactSortAscButton.Visibility = ContactSortDescButton.Visibility = BarItemVisibility.Never;
+                    CreateTimeSortAscButton.Visibility = CreateTimeSortDescButton.Visibility = BarItemVisibility.Never;
                 }
 
                 if (PanelEntityType == EntityType.Contact || PanelEntityType == EntityType.Company)
                 {
-                    SecondarySortAscButton.Visibility = SecondarySortDescButton.Visibility = BarItemVisibility.Always;
+                    ModifyTimeSortAscButton.Visibility = ModifyTimeSortDescButton.Visibility = BarItemVisibility.Always;
                 }
                 else 
                 {
-                    SecondarySortAscButton.Visibility = SecondarySortDescButton.Visibility = BarItemVisibility.Never;
+                    ModifyTimeSortAscButton.Visibility = ModifyTimeSortDescButton.Visibility = BarItemVisibility.Never;
                 }
 
                 // Priority sorting is offered for contacts and companies only, and is hidden again
@@ -226,17 +226,17 @@ namespace PELDEBEX.Client.Entity
                 if (PanelEntityType == EntityType.Contact || PanelEntityType == EntityType.Company)
                 {
 
-                    PrioritySortAscButton.Visibility = PrioritySortDescButton.Visibility = BarItemVisibility.Always;
+                    LastContactTimeSortAscButton.Visibility = LastContactTimeSortDescButton.Visibility = BarItemVisibility.Always;
                     
 
                     if (!Global.Global.ShowPriority)
                     {
-                        PrioritySortAscButton.Visibility = PrioritySortDescButton.Visibility = BarItemVisibility.Never;
+                        LastContactTimeSortAscButton.Visibility = LastContactTimeSortDescButton.Visibility = BarItemVisibility.Never;
                     }
                 }
                 else
                 {
-                    PrioritySortAscButton.Visibility = PrioritySortDescButton.Visibility = BarItemVisibility.Never;
+                    LastContactTimeSortAscButton.Visibility = LastContactTimeSortDescButton.Visibility = BarItemVisibility.Never;
                 }
                 
                 // Each shared button gets a type-specific command, so one click handler can act on
@@ -246,50 +246,50 @@ namespace PELDEBEX.Client.Entity
                     case EntityType.User:
                     {
                         NewEntityButton.Tag = ItemButtonType.NewUser;
-                        DefaultActionItemOne.Tag = ItemButtonType.OpenUser;
-                        DefaultActionItemTwo.Tag = ItemButtonType.RemoveUser;
-                        RemoveSecondaryButton.Tag = ItemButtonType.RemoveUser;
-                        ActionButton.Tag = ItemButtonType.AddNewUser;
-                        TypeSpecificButton.Tag = ItemButtonType.CopyToClipboardUser;
+                        EditButton.Tag = ItemButtonType.OpenUser;
+                        DeleteButton.Tag = ItemButtonType.RemoveUser;
+                        RemoveButton.Tag = ItemButtonType.RemoveUser;
+                        EnableButton.Tag = ItemButtonType.AddNewUser;
+                        DisableButton.Tag = ItemButtonType.CopyToClipboardUser;
                         break;
                     }
                     case EntityType.Company:
                     {
                         NewEntityButton.Tag = ItemButtonType.NewCompany;
-                        DefaultActionItemOne.Tag = ItemButtonType.OpenCompany;
-                        DefaultActionItemTwo.Tag = ItemButtonType.RemoveCompany;
-                        RemoveSecondaryButton.Tag = ItemButtonType.RemoveCompany;
-                        ActionButton.Tag = ItemButtonType.AddNewCompany;
-                        TypeSpecificButton.Tag = ItemButtonType.CopyToClipboardCompany;
+                        EditButton.Tag = ItemButtonType.OpenCompany;
+                        DeleteButton.Tag = ItemButtonType.RemoveCompany;
+                        RemoveButton.Tag = ItemButtonType.RemoveCompany;
+                        EnableButton.Tag = ItemButtonType.AddNewCompany;
+                        DisableButton.Tag = ItemButtonType.CopyToClipboardCompany;
                         break;
                     }
                     case EntityType.Contact:
                     {
                         NewEntityButton.Tag = ItemButtonType.NewContact;
-                        DefaultActionItemOne.Tag = ItemButtonType.OpenContact;
-                        DefaultActionItemTwo.Tag = ItemButtonType.RemoveContact;
-                        RemoveSecondaryButton.Tag = ItemButtonType.RemoveContact;
-                        ActionButton.Tag = ItemButtonType.AddNewContact;
-                        TypeSpecificButton.Tag = ItemButtonType.CopyToClipboardContact;
+                        EditButton.Tag = ItemButtonType.OpenContact;
+                        DeleteButton.Tag = ItemButtonType.RemoveContact;
+                        RemoveButton.Tag = ItemButtonType.RemoveContact;
+                        EnableButton.Tag = ItemButtonType.AddNewContact;
+                        DisableButton.Tag = ItemButtonType.CopyToClipboardContact;
                         break;
                     }
                     case EntityType.Project:
                     {
                         NewEntityButton.Tag = ItemButtonType.NewProject;
-                        DefaultActionItemOne.Tag = ItemButtonType.OpenProject;
-                        DefaultActionItemTwo.Tag = ItemButtonType.RemoveProject;
-                        RemoveSecondaryButton.Tag = ItemButtonType.RemoveProject;
-                        ActionButton.Tag = ItemButtonType.AddNewProject;
-                        TypeSpecificButton.Tag = ItemButtonType.CopyToClipboardProject;
+                        EditButton.Tag = ItemButtonType.OpenProject;
+                        DeleteButton.Tag = ItemButtonType.RemoveProject;
+                        RemoveButton.Tag = ItemButtonType.RemoveProject;
+                        EnableButton.Tag = ItemButtonType.AddNewProject;
+                        DisableButton.Tag = ItemButtonType.CopyToClipboardProject;
                         break;
                     }
                 }
 
-                DefaultActionButton.Tag = ItemButtonType.DefaultAction;
-                SettingsButton.Tag = ItemButtonType.Settings;
+                EmailButton.Tag = ItemButtonType.DefaultAction;
+                EmailOthersButton.Tag = ItemButtonType.Settings;
                 SmsButton.Tag = ItemButtonType.SendSMS;
                 DocumentSubItem.Tag = ItemButtonType.Document;
-                ProjectDocumentButton.Tag = ItemButtonType.Document;
+                DocumentButton.Tag = ItemButtonType.Document;
                 ReportsButton.Tag = ItemButtonType.Reports;
                 BulkEmailButton.Tag = ItemButtonType.BulkEmail;
                 BulkSmsButton.Tag = ItemButtonType.BulkSMS;
@@ -301,31 +301,31 @@ namespace PELDEBEX.Client.Entity
                 AddToRosterButton.Tag = ItemButtonType.AddToRoster;
                 OpportunityButton.Tag = ItemButtonType.NewOpportunity;
                 TaskButton.Tag = ItemButtonType.NewTask;
-                SecondaryTaskButton.Tag = ItemButtonType.NewTaskLine;
+                TaskWorkflowButton.Tag = ItemButtonType.NewTaskLine;
                 EstimateButton.Tag = ItemButtonType.NewEstimate;
                 InvoiceButton.Tag = ItemButtonType.NewInvoice;
                 WaybillButton.Tag = ItemButtonType.NewWaybill;
                 TicketButton.Tag = ItemButtonType.NewTicket;
-                MassEmailButton.Tag = ItemButtonType.ExportAll;
-                AllViewButton.Tag = ItemButtonType.AllView;
-                AllViewSecondaryButton.Tag = ItemButtonType.AllViewSecondary;
+                BulkEmailAnalyticsButton.Tag = ItemButtonType.ExportAll;
+                MergeButton.Tag = ItemButtonType.AllView;
+                DuplicatesButton.Tag = ItemButtonType.AllViewSecondary;
                 BirthdayAlarmButton.Tag = ItemButtonType.SendBirthdayAlarm;
-                FilterButton.Tag = ItemButtonType.Filter;
-                SearchButton.Tag = ItemButtonType.Search;
-                RefreshButton.Tag = ItemButtonType.RefreshView;
+                FacebookButton.Tag = ItemButtonType.Filter;
+                TwitterButton.Tag = ItemButtonType.Search;
+                LinkedInButton.Tag = ItemButtonType.RefreshView;
                 InternetButton.Tag = ItemButtonType.OpenInternetContactWebsite;
                 MapButton.Tag = ItemButtonType.GoogleMap;
-                CommentButton.Tag = ItemButtonType.Comment;
+                SummaryButton.Tag = ItemButtonType.Comment;
 
                 // The full list of tagged buttons is stored so they can be handled as one group.
                 // Submenus and template items are not part of it, and a new tagged button must be
                 // added here to be included.
-                var items = new List<BarButtonItem> {NewEntityButton,DefaultActionItemOne,DefaultActionItemTwo,RemoveSecondaryButton,
-                    ActionButton,TypeSpecificButton,DefaultActionButton,SettingsButton,SmsButton,BulkEmailButton,BulkSmsButton,
-                    ProjectDocumentButton,ReportsButton,PhoneCallButton,AppointmentButton,NoteButton,RosterButton,AddToRosterButton,
-                    TaskButton,SecondaryTaskButton,OpportunityButton,EstimateButton,InvoiceButton,WaybillButton,TicketButton,
-                    InternetButton,MapButton,CommentButton,MassEmailButton,AllViewButton,AllViewSecondaryButton,
-                    FilterButton,SearchButton,RefreshButton,BirthdayAlarmButton};
+                var items = new List<BarButtonItem> {NewEntityButton,EditButton,DeleteButton,RemoveButton,
+                    EnableButton,DisableButton,EmailButton,EmailOthersButton,SmsButton,BulkEmailButton,BulkSmsButton,
+                    DocumentButton,ReportsButton,PhoneCallButton,AppointmentButton,NoteButton,RosterButton,AddToRosterButton,
+                    TaskButton,TaskWorkflowButton,OpportunityButton,EstimateButton,InvoiceButton,WaybillButton,TicketButton,
+                    InternetButton,MapButton,SummaryButton,BulkEmailAnalyticsButton,MergeButton,DuplicatesButton,
+                    FacebookButton,TwitterButton,LinkedInButton,BirthdayAlarmButton};
                 AllMenuButtons = items;
 
                 // Attaches the main popup as the list view's right-click menu.

@@ -26,18 +26,18 @@ namespace Tests
         public void CopyEmailAddressesPutsTheSelectedAddressesOnTheClipboard()
         {
             Select(Main.AcmeContacts, "Alice Archer", "Bob Baker");
-            Click(Main.AcmeContacts, "CopyAltButton");
+            Click(Main.AcmeContacts, "CopyEmailAddressButton");
             Assert.Equal("alice@acme.example; bob@acme.example", Clipboard.GetText());
         }
 
         [Theory]
         [InlineData("NewEntityButton", Actions.NewEntity)]
-        [InlineData("DefaultActionItemOne", Actions.OpenEntity)]
+        [InlineData("EditButton", Actions.OpenEntity)]
         [InlineData("EmailSubItem", Actions.NewEmail)]
-        [InlineData("DefaultActionButton", Actions.NewEmail)]
-        [InlineData("SettingsButton", Actions.NewEmailOthers)]
+        [InlineData("EmailButton", Actions.NewEmail)]
+        [InlineData("EmailOthersButton", Actions.NewEmailOthers)]
         [InlineData("SmsButton", Actions.NewSMS)]
-        [InlineData("ProjectDocumentButton", Actions.NewLetter)]
+        [InlineData("DocumentButton", Actions.NewLetter)]
         [InlineData("ReportsButton", Actions.NewLetterOther)]
         [InlineData("BulkEmailButton", Actions.NewBulkEmail)]
         [InlineData("BulkSmsButton", Actions.NewBulkSMS)]
@@ -47,12 +47,12 @@ namespace Tests
         [InlineData("RosterButton", Actions.NewRoster)]
         [InlineData("AddToRosterButton", Actions.AddRosterMember)]
         [InlineData("TaskButton", Actions.NewTask)]
-        [InlineData("SecondaryTaskButton", Actions.TaskTemplate)]
+        [InlineData("TaskWorkflowButton", Actions.TaskTemplate)]
         [InlineData("OpportunityButton", Actions.NewOpportunity)]
         [InlineData("EstimateButton", Actions.NewEstimate)]
         [InlineData("InvoiceButton", Actions.NewInvoice)]
         [InlineData("TicketButton", Actions.NewTicket)]
-        [InlineData("CommentButton", Actions.ShowSummary)]
+        [InlineData("SummaryButton", Actions.ShowSummary)]
         public void ItemButtonsHandTheSelectionToTheirModule(string button, string action)
         {
             Select(Main.AcmeContacts, "Alice Archer");
@@ -64,9 +64,9 @@ namespace Tests
         [Theory]
         [InlineData("MapButton", "https://www.google.com/maps/search/?api=1&query=1%20Main%20St%2012345%20Springfield%20")]
         [InlineData("InternetButton", null)]
-        [InlineData("FilterButton", "https://www.facebook.com/search/top?q=Alice%20Archer")]
-        [InlineData("SearchButton", "https://twitter.com/search?q=Alice%20Archer")]
-        [InlineData("RefreshButton", "https://www.linkedin.com/search/results/all/?keywords=Alice%20Archer")]
+        [InlineData("FacebookButton", "https://www.facebook.com/search/top?q=Alice%20Archer")]
+        [InlineData("TwitterButton", "https://twitter.com/search?q=Alice%20Archer")]
+        [InlineData("LinkedInButton", "https://www.linkedin.com/search/results/all/?keywords=Alice%20Archer")]
         public void WebButtonsOpenTheRecordsPageInTheBrowser(string button, string url)
         {
             Select(Main.AcmeContacts, "Alice Archer", "Bob Baker");
@@ -88,7 +88,7 @@ namespace Tests
         public void DeleteRemovesTheRecordAndRemoveOnlyUnlinksIt()
         {
             Select(Main.AcmeContacts, "Alice Archer");
-            Click(Main.AcmeContacts, "DefaultActionItemTwo");
+            Click(Main.AcmeContacts, "DeleteButton");
             Assert.Null(CommonDB.GetEntityItem(ExampleData.Alice.Entity));
             Assert.Equal(new[] { "Bob Baker" }, Rows(Main.AcmeContacts));
 
@@ -99,7 +99,7 @@ namespace Tests
             EntityRelationDB.Link(null, group.Entity, ExampleData.Bob.Entity, EntityRelationType.Member);
             panel.LoadItems(group, EntityRelationType.Member);
             Select(panel, "Bob Baker");
-            Click(panel, "RemoveSecondaryButton");
+            Click(panel, "RemoveButton");
             Assert.Empty(Rows(panel));
             Assert.NotNull(CommonDB.GetEntityItem(ExampleData.Bob.Entity));
         }
@@ -108,16 +108,16 @@ namespace Tests
         public void DisableAndEnableChangeTheRecordAndTheList()
         {
             Select(Main.AcmeContacts, "Bob Baker");
-            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "ActionButton").Visibility);
-            Click(Main.AcmeContacts, "TypeSpecificButton");
+            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "EnableButton").Visibility);
+            Click(Main.AcmeContacts, "DisableButton");
             Assert.True(CommonDB.GetEntityItem(ExampleData.Bob.Entity).IfDisabled);
             Assert.Equal(new[] { "Alice Archer" }, Rows(Main.AcmeContacts));
 
             Click(Main.AcmeContacts, "ShowDisabledButton");
             Select(Main.AcmeContacts, "Bob Baker", "Carol Cook");
-            Click(Main.AcmeContacts, "ActionButton");
+            Click(Main.AcmeContacts, "EnableButton");
             Assert.False(CommonDB.GetEntityItem(ExampleData.Carol.Entity).IfDisabled);
-            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "ActionButton").Visibility);
+            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "EnableButton").Visibility);
         }
 
         [Fact]

@@ -37,13 +37,13 @@ namespace Tests
                 form.Close();
             }, () =>
             {
-                Click(Main.AcmeContacts, "ExpandItem");
+                Click(Main.AcmeContacts, "PrintDetailsButton");
                 Pump(() => shown != null);
             });
             Assert.Contains("Alice Archer", shown);
             Assert.Contains("alice@acme.example", shown);
 
-            Click(Main.AcmeContacts, "RemoveItem");
+            Click(Main.AcmeContacts, "CopyDetailsButton");
             Pump(() => Clipboard.GetText().Contains("Springfield"));
             Assert.Contains("Alice Archer", Clipboard.GetText());
             Assert.DoesNotContain("<", Clipboard.GetText());
@@ -107,13 +107,13 @@ namespace Tests
             EntityRelationDB.Link(null, ExampleData.Acme.Entity, twin.Entity, EntityRelationType.Member);
             EntityRelationDB.Link(null, ExampleData.Globex.Entity, twin.Entity, EntityRelationType.Member);
 
-            Click(Main.AcmeContacts, "AllViewSecondaryButton");
+            Click(Main.AcmeContacts, "DuplicatesButton");
             var manager = Application.OpenForms.Cast<Form>().Single(form => form.Controls.Find("lstDuplicates", true).Any());
             Assert.Equal(new[] { "Alice Archer (2)" }, Find<ListBox>(manager, "lstDuplicates").Items.Cast<object>().Select(item => item.ToString()));
             manager.Close();
 
             Select(Main.AcmeContacts, "Alice Archer");
-            Click(Main.AcmeContacts, "AllViewButton");
+            Click(Main.AcmeContacts, "MergeButton");
             var merge = Application.OpenForms.OfType<FrmMerge>().Single();
             var records = Find<ListBox>(merge, "lstRecords");
             records.SelectedIndex = records.Items.Cast<object>().ToList().FindIndex(item => item.ToString().Contains("alice@acme.example"));

@@ -26,10 +26,10 @@ namespace Tests
             var menu = panel.CtrlListView.ContextMenuStrip;
             Assert.NotNull(menu);
             Assert.Equal(ControlIconList.Contact, Item(panel, "NewEntityButton").ImageIndex);
-            Assert.Equal(ItemButtonType.OpenContact, Item(panel, "DefaultActionItemOne").Tag);
+            Assert.Equal(ItemButtonType.OpenContact, Item(panel, "EditButton").Tag);
             Assert.Equal(LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(4522)), Item(panel, "mnuSort").Caption);
             Assert.Contains(menu.Items.OfType<ToolStripMenuItem>(), entry => entry.Text == "Search the web");
-            Assert.Equal(BarItemVisibility.Never, Item(Main.Projects, "ContactSortAscButton").Visibility);
+            Assert.Equal(BarItemVisibility.Never, Item(Main.Projects, "CreateTimeSortAscButton").Visibility);
 
             var data = new DataObject();
             data.SetData(new PELDEBEX.Client.DragDrop.DragItem<NoteListView>(new[] { new NoteListView() }, PELDEBEX.Client.DragDrop.DragDropAction.Copy));
@@ -69,7 +69,7 @@ namespace Tests
             Assert.Equal(new[] { "adam", "zoe" }, Rows(panel));
 
             Select(panel, "zoe");
-            Click(panel, "DefaultActionItemOne");
+            Click(panel, "EditButton");
             Assert.Equal(Actions.OpenEntity, Module.Received.Last().Action);
             Assert.Equal(new[] { "zoe" }, ((ItemActionArgs)Module.Received.Last().Args).Entities.Select(entity => entity.Name));
         }
@@ -78,20 +78,20 @@ namespace Tests
         public void TheMenuFollowsSelectionRightsAndTellsTheParent()
         {
             var panel = Main.AcmeContacts;
-            var edit = Item(panel, "DefaultActionItemOne");
-            var delete = Item(panel, "DefaultActionItemTwo");
+            var edit = Item(panel, "EditButton");
+            var delete = Item(panel, "DeleteButton");
             Assert.Equal(BarItemVisibility.Never, edit.Visibility);
 
             Select(panel, "Alice Archer");
             Assert.Equal(BarItemVisibility.Always, edit.Visibility);
             Assert.Equal("Edit Contact", edit.Caption);
-            Assert.Equal(BarItemVisibility.Always, Item(panel, "CopyAltButton").Visibility);
+            Assert.Equal(BarItemVisibility.Always, Item(panel, "CopyEmailAddressButton").Visibility);
 
             var log = Field<TextBox>(Main, "log");
             log.Clear();
             Select(panel, "Alice Archer", "Bob Baker");
             Assert.Equal("Edit Contacts", edit.Caption);
-            Assert.Equal("Copy email addresses", Item(panel, "CopyAltButton").Caption);
+            Assert.Equal("Copy email addresses", Item(panel, "CopyEmailAddressButton").Caption);
             Assert.Contains("ribbon buttons shown", log.Text);
 
             PermissionDB.Grant(ExampleData.User.Id, EntityType.Contact, AccessRight.READ | AccessRight.UPDATE);

@@ -9,7 +9,7 @@ namespace Tests
 {
     public class SortDisplayTests : Host
     {
-        private static readonly string[] SortEntries = { "m_mnuSortAsc", "m_mnuSortDsc", "ContactSortAscButton", "ContactSortDescButton", "SecondarySortAscButton", "SecondarySortDescButton", "PrioritySortAscButton", "PrioritySortDescButton" };
+        private static readonly string[] SortEntries = { "m_mnuSortAsc", "m_mnuSortDsc", "CreateTimeSortAscButton", "CreateTimeSortDescButton", "ModifyTimeSortAscButton", "ModifyTimeSortDescButton", "LastContactTimeSortAscButton", "LastContactTimeSortDescButton" };
 
         /// <summary>A new contacts panel, after the settings are read back from their file; the tests check it last.</summary>
         private ContactListPanel Reopened()
@@ -30,13 +30,13 @@ namespace Tests
         [Fact]
         public void SortingByCreatedDescendingOrdersPressesAndIsSaved()
         {
-            Click(Main.AcmeContacts, "ContactSortDescButton");
+            Click(Main.AcmeContacts, "CreateTimeSortDescButton");
             Assert.Equal(new[] { "Bob Baker", "Alice Archer" }, Rows(Main.AcmeContacts));
-            Assert.True(Down(Main.AcmeContacts, "ContactSortDescButton"));
+            Assert.True(Down(Main.AcmeContacts, "CreateTimeSortDescButton"));
             Assert.False(Down(Main.AcmeContacts, "m_mnuSortAsc"));
 
             var reopened = Reopened();
-            Assert.True(Down(reopened, "ContactSortDescButton"));
+            Assert.True(Down(reopened, "CreateTimeSortDescButton"));
             Assert.False(Down(reopened, "m_mnuSortAsc"));
             Assert.Equal(new[] { "Bob Baker", "Alice Archer" }, Rows(reopened));
         }
@@ -76,12 +76,12 @@ namespace Tests
             Assert.False(Down(Main.AcmeContacts, "DisplayNameButton"));
 
             Click(Main.AcmeContacts, "DisplayNameButton");
-            Click(Main.AcmeContacts, "ShowAllItem");
+            Click(Main.AcmeContacts, "ShowTypeItem");
             Assert.Equal(new[] { "[Supplier] Alice Archer", "[Customer] Bob Baker" }, Rows(Main.AcmeContacts));
             Click(Main.AcmeContacts, "DisplayCaptionButton");
             var reopened = Reopened();
             Assert.True(Down(reopened, "DisplayCaptionButton"));
-            Assert.True(Down(reopened, "ShowAllItem"));
+            Assert.True(Down(reopened, "ShowTypeItem"));
             Assert.Equal("[Supplier] Alice Archer\nalice@acme.example", Rows(reopened)[0]);
         }
 
@@ -96,7 +96,7 @@ namespace Tests
             Select(Main.AcmeContacts, "Carol Cook");
             Click(Main.AcmeContacts, "ShowDisabledButton");
             Assert.Equal(new[] { "Alice Archer", "Bob Baker" }, Rows(Main.AcmeContacts));
-            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "DefaultActionItemOne").Visibility);
+            Assert.Equal(BarItemVisibility.Never, Item(Main.AcmeContacts, "EditButton").Visibility);
             Click(Main.AcmeContacts, "ShowDisabledButton");
 
             var reopened = Reopened();
