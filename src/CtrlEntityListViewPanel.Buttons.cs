@@ -94,7 +94,7 @@ namespace PELDEBEX.Client.Entity
                 }
 
                 //Edit
-                if (PanelEntityType == EntityType.PROJECT)
+                if (PanelEntityType == EntityType.Project)
                 {
                     this.ProjectContactButton.Visibility = this.ProjectCompanyButton.Visibility = selectionCount == 1 ? BarItemVisibility.Always : BarItemVisibility.Never;
                 }
@@ -109,9 +109,9 @@ namespace PELDEBEX.Client.Entity
                 NewEntityButton.Caption = LanguageService.GetString("New.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 // Under a project parent, new contacts and companies get a different caption. This
                 // overrides the one set just above, so the generic caption must be assigned first.
-                if (this.ParentEntity?.EntityType == EntityType.PROJECT)
+                if (this.ParentEntity?.EntityType == EntityType.Project)
                 {
-                    if (PanelEntityType == EntityType.CONTACT || PanelEntityType == EntityType.COMPANY)
+                    if (PanelEntityType == EntityType.Contact || PanelEntityType == EntityType.Company)
                     {
                         NewEntityButton.Caption = LanguageService.GetString("New.With.Account.ID.0", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                     }
@@ -179,19 +179,19 @@ namespace PELDEBEX.Client.Entity
 
                 EmailSubItem.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Email"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 SmsButton.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Letter.SMS"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
-                DocumentSubItem.Visibility = PanelMenus.NewLetter && PermissionDB.IsAuthorized(new OwnerItem(ItemType.LETTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                LetterSubItem.Visibility = PanelMenus.NewLetter && PermissionDB.IsAuthorized(new OwnerItem(ItemType.LETTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
-                DocumentSubItem.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Letter.Mail"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
+                LetterSubItem.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Letter.Mail"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 // The reports button simply copies the visibility of this button, so it depends on
                 // the same letter permission.
-                DocumentButton.Visibility = PanelMenus.NewLetter && PermissionDB.IsAuthorized(new OwnerItem(ItemType.LETTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                ReportsButton.Visibility = DocumentButton.Visibility;
+                LetterButton.Visibility = PanelMenus.NewLetter && PermissionDB.IsAuthorized(new OwnerItem(ItemType.LETTER, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                LetterOtherButton.Visibility = LetterButton.Visibility;
                 BulkEmailButton.Visibility = this.PanelMenus.NewBulkEmail && PermissionDB.IsAuthorized(new OwnerItem(ItemType.BULK_EMAIL, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 BulkSmsButton.Visibility = this.PanelMenus.NewBulkSMS && PermissionDB.IsAuthorized(new OwnerItem(ItemType.SMS, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 // For projects, the SMS caption is not reassigned here and keeps whatever value it
                 // had before.
-                if (PanelEntityType == EntityType.PROJECT)
+                if (PanelEntityType == EntityType.Project)
                 {
                     BulkEmailButton.Caption = String.Format(LanguageService.GetString("New.0.For.1"), LanguageService.GetString("Email"), PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 }
@@ -271,8 +271,8 @@ namespace PELDEBEX.Client.Entity
                 DuplicatesButton.Visibility = this.PanelMenus.CheckDuplicates && PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId), AccessRight.MERGE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Contacts Tool
-                AddToProjectItem.Visibility = this.PanelMenus.AddToProject && (PermissionDB.IsAuthorized(new OwnerEntity(EntityType.PROJECT, Global.Global.LoginUserId), AccessRight.POST) || PermissionDB.IsAuthorized(new OwnerEntity(EntityType.PROJECT, Guid.Empty), AccessRight.UPDATE)) ? BarItemVisibility.Always : BarItemVisibility.Never; ;
-                AddToProjectItem.Caption = LanguageService.GetString("Add.0.To", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(EntityType.PROJECT, true, true));
+                AddToProjectItem.Visibility = this.PanelMenus.AddToProject && (PermissionDB.IsAuthorized(new OwnerEntity(EntityType.Project, Global.Global.LoginUserId), AccessRight.POST) || PermissionDB.IsAuthorized(new OwnerEntity(EntityType.Project, Guid.Empty), AccessRight.UPDATE)) ? BarItemVisibility.Always : BarItemVisibility.Never; ;
+                AddToProjectItem.Caption = LanguageService.GetString("Add.0.To", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(EntityType.Project, true, true));
 
                 //Edit
                 EditPercentItem.Visibility = this.PanelMenus.EditPercentComplete && PermissionDB.IsAuthorized(CtrlListView.SelectedEntities, AccessRight.UPDATE) ? BarItemVisibility.Always : BarItemVisibility.Never;

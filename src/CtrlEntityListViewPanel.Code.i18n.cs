@@ -42,8 +42,8 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         PasteLinkButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(900));
         CutItem.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5878));
         ShowTypeItem.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5916));
-        DocumentButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5964));
-        ReportsButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(6032));
+        LetterButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(5964));
+        LetterOtherButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(6032));
         EditStatusItem.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(6098));
         EditPercentItem.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(6150));
         FacebookButton.Caption = LanguageService.GetString(Localization.StringLookup.CAJFBXdvGE(6220));

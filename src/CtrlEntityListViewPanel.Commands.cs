@@ -166,13 +166,9 @@ namespace PELDEBEX.Client.Entity {
         #region "Copy & Paste & Cut"
 
         /// <summary>
-        /// 拷贝(复制)
+        /// Pastes the clipboard's records onto the selection as links.
         /// </summary>
-        private void StartDrag() {
-            // The array copy of the selection is not used afterwards; the drag works from
-            // SelectedEntities.
-            var listItems = new ListViewItem[CtrlListView.SelectedItems.Count];
-            CtrlListView.SelectedItems.CopyTo(listItems, 0);
+        private void PasteLink() {
             var param = new ListViewParam(CtrlListView.SelectedEntities);
             PELDEBEX.Client.DragDrop.Facade.DoDropAction(CtrlListView, param, DragDropAction.Copy);
         }

@@ -92,9 +92,9 @@ namespace PELDEBEX.Client.Entity
 			this.CutItem = new BarButtonItem();
 			this.ShowTypeItem = new BarCheckItem();
 			this.AddToProjectItem = new BarButtonItem();
-			this.DocumentButton = new BarButtonItem();
-			this.DocumentSubItem = new BarSubItem();
-			this.ReportsButton = new BarButtonItem();
+			this.LetterButton = new BarButtonItem();
+			this.LetterSubItem = new BarSubItem();
+			this.LetterOtherButton = new BarButtonItem();
 			this.EditStatusItem = new BarButtonItem();
 			this.EditPercentItem = new BarButtonItem();
 			this.FacebookButton = new BarButtonItem();
@@ -183,9 +183,9 @@ namespace PELDEBEX.Client.Entity
 				this.m_mnuSortName,
 				this.ShowTypeItem,
 				this.AddToProjectItem,
-				this.DocumentButton,
-				this.DocumentSubItem,
-				this.ReportsButton,
+				this.LetterButton,
+				this.LetterSubItem,
+				this.LetterOtherButton,
 				this.EditStatusItem,
 				this.EditPercentItem,
 				this.FacebookButton,
@@ -645,26 +645,26 @@ namespace PELDEBEX.Client.Entity
 			this.AddToProjectItem.Id = 62;
 			this.AddToProjectItem.Name = Localization.StringLookup.CAJFBXdvGE(10838);
 			// 
-			// DocumentButton
+			// LetterButton
 			// 
-			this.DocumentButton.Caption = Localization.StringLookup.CAJFBXdvGE(10876);
-			this.DocumentButton.Id = 64;
-			this.DocumentButton.Name = Localization.StringLookup.CAJFBXdvGE(10912);
+			this.LetterButton.Caption = Localization.StringLookup.CAJFBXdvGE(10876);
+			this.LetterButton.Id = 64;
+			this.LetterButton.Name = Localization.StringLookup.CAJFBXdvGE(10912);
 			// 
-			// DocumentSubItem
+			// LetterSubItem
 			// 
-			this.DocumentSubItem.Caption = Localization.StringLookup.CAJFBXdvGE(10962);
-			this.DocumentSubItem.Id = 66;
-			this.DocumentSubItem.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
-				new LinkPersistInfo(this.DocumentButton),
-				new LinkPersistInfo(this.ReportsButton)});
-			this.DocumentSubItem.Name = Localization.StringLookup.CAJFBXdvGE(11008);
+			this.LetterSubItem.Caption = Localization.StringLookup.CAJFBXdvGE(10962);
+			this.LetterSubItem.Id = 66;
+			this.LetterSubItem.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
+				new LinkPersistInfo(this.LetterButton),
+				new LinkPersistInfo(this.LetterOtherButton)});
+			this.LetterSubItem.Name = Localization.StringLookup.CAJFBXdvGE(11008);
 			// 
-			// ReportsButton
+			// LetterOtherButton
 			// 
-			this.ReportsButton.Caption = Localization.StringLookup.CAJFBXdvGE(11048);
-			this.ReportsButton.Id = 67;
-			this.ReportsButton.Name = Localization.StringLookup.CAJFBXdvGE(11098);
+			this.LetterOtherButton.Caption = Localization.StringLookup.CAJFBXdvGE(11048);
+			this.LetterOtherButton.Id = 67;
+			this.LetterOtherButton.Name = Localization.StringLookup.CAJFBXdvGE(11098);
 			// 
 			// EditStatusItem
 			// 
@@ -782,7 +782,7 @@ namespace PELDEBEX.Client.Entity
 				new LinkPersistInfo(this.DisplaySubItem),
 				new LinkPersistInfo(this.EmailSubItem, true),
 				new LinkPersistInfo(this.SmsButton),
-				new LinkPersistInfo(this.DocumentSubItem),
+				new LinkPersistInfo(this.LetterSubItem),
 				new LinkPersistInfo(this.BulkEmailButton),
 				new LinkPersistInfo(this.BulkSmsButton),
 				new LinkPersistInfo(this.InternetButton),

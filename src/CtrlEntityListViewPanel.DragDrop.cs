@@ -57,7 +57,7 @@ namespace PELDEBEX.Client.Entity
                 this.PasteButton.Visibility = this.PanelMenus.Paste &&
                     !_HidePaste(this.CtrlListView, listViewParam) && pasteText != null &&
                     Access.Cache.Shared.PermissionDB.IsAuthorized(new OwnerEntity(PanelEntityType, Global.Global.LoginUserId),
-                        AccessRight.Insert) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                        AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
             }
             else if (entityList.Count == 0)
             {
@@ -165,7 +165,7 @@ namespace PELDEBEX.Client.Entity
         private DragDropEffects GetDragDropEffect(object drgEvent, IDragParam param)
         {
             if (Access.Cache.Shared.PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId),
-                AccessRight.Insert | AccessRight.ManageRelation) == false)
+                AccessRight.CREATE | AccessRight.ManageRelation) == false)
             {
                 return DragDropEffects.None;
             }
@@ -195,7 +195,7 @@ namespace PELDEBEX.Client.Entity
                 // Clients and contacts dragged out of a project use a project-specific move and
                 // skip the generic move below.
                 if (dtgItem.SrcEntity.EntityType == EntityType.Project &&
-                    (dtgItem.EntityType == EntityType.Client || dtgItem.EntityType == EntityType.Contact))
+                    (dtgItem.EntityType == EntityType.Company || dtgItem.EntityType == EntityType.Contact))
                 {
                     EntityRelation.MoveEntityFromProject(this, entities, dtgItem.ParentEntityItem, entity,
                         dtgItem.ParentRelation);
@@ -220,28 +220,28 @@ namespace PELDEBEX.Client.Entity
         #endregion
 
         #region OCtrlDrop_OnCtrlDropLog
-        private void OnEntityDropOne(object drgEvent, IDragParam param)
+        private void HandleLogDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteLog, drgEvent, param);
         }
         #endregion
 
         #region OCtrlDrop_OnCtrlDropTask
-        private void OnEntityDropTwo(object drgEvent, IDragParam param)
+        private void HandleTaskDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteTask, drgEvent, param);
         }
         #endregion
 
         #region OCtrlDrop_OnCtrlDropSchedule
-        private void OnEntityDropThree(object drgEvent, IDragParam param)
+        private void HandleScheduleDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteSchedule, drgEvent, param);
         }
         #endregion
 
         #region OCtrlDrop_OnCtrlDropScan
-        private void OnEntityDropFour(object drgEvent, IDragParam param)
+        private void HandleFileDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteScan, drgEvent, param);
         }

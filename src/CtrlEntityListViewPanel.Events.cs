@@ -34,7 +34,7 @@ namespace PELDEBEX.Client.Entity
         /// then starts it with the system's default handler. It does nothing when the config is
         /// null or when the selection is empty or holds more than one record.
         /// </summary>
-        private void ComposeMailToEntity(FormConfig e)
+        private void OpenWebSearch(FormConfig e)
         {
             if (e == null)
             {
@@ -71,7 +71,7 @@ namespace PELDEBEX.Client.Entity
                 // For a person, the query gets the non-blank name, email, first linked company and
                 // postal address fields, in that fixed order. Blank or whitespace-only fields are
                 // skipped, so no empty "+" segment is added.
-                case EntityType.Person:
+                case EntityType.Contact:
                     var contact = (ContactItem)entityItem;
 
                     if (!string.IsNullOrWhiteSpace(contact.FirstName))
@@ -91,7 +91,7 @@ namespace PELDEBEX.Client.Entity
 
                     // Only the first company id returned is used. A person with no default company
                     // link adds no company term.
-                    var companyIds = EntityRelationDB.ListAllIds(EntityType.Person, contact.Id, EntityType.Company, EntityRelationType.Default);
+                    var companyIds = EntityRelationDB.ListAllIds(EntityType.Contact, contact.Id, EntityType.Company, EntityRelationType.Default);
 
                     if (companyIds.Length > 0)
                     {
@@ -166,8 +166,8 @@ namespace PELDEBEX.Client.Entity
         /// </summary>
         private void InitListViewEvents()
         {
-            CtrlListView.OpenEntities += OnDefaultActionOneClicked;
-            CtrlListView.DeleteEntities += OnDefaultActionTwoClicked;
+            CtrlListView.OpenEntities += OnOpenEntities;
+            CtrlListView.DeleteEntities += OnDeleteEntities;
 
             // Every button in AllMenuButtons shares the async default-action handler. The email
             // sub-item and SMS button are wired to the same handler as well.
@@ -215,7 +215,7 @@ namespace PELDEBEX.Client.Entity
             // the clipboard at that moment.
             m_ppuMain.BeforePopup += RefreshPasteMenu;
 
-            Events.AddSupportedEvent(CompEvents.ADDSENDERASCONTACT, ADDCONTACTNAME, HandleEnableButtons);
+            Events.AddSupportedEvent(CompEvents.ADDSENDERASCONTACT, ADDCONTACTNAME, OnSenderAddedAsContact);
 
             EntityRelationEvents.NewLink += OnNewLink;
             EntityRelationEvents.RemoveLink += OnRemoveLink;
@@ -232,7 +232,7 @@ namespace PELDEBEX.Client.Entity
 
         private void OnAddContactToProjectClick(object sender, ItemClickEventArgs e)
         {
-            ItemAction.AddEntityToProject(this, EntityType.Person);
+            ItemAction.AddEntityToProject(this, EntityType.Contact);
         }
 
         /// <summary>
@@ -271,9 +271,9 @@ namespace PELDEBEX.Client.Entity
 
         private void OnSharedCalendarItemClick(object sender, ItemClickEventArgs e)
         {
-            var loginUserId = (Guid)e.Item.Tag;
+            var ownerId = (Guid)e.Item.Tag;
 
-            ItemAction.NewSharedAppointment(this, loginUserId);
+            ItemAction.NewSharedAppointment(this, ownerId);
         }
 
         /// <summary>
@@ -288,9 +288,9 @@ namespace PELDEBEX.Client.Entity
 
             Facade.AddSupportedDrop(CtrlListView, typeof(EntityDragItem), DragDropAction.Copy, 10, null, null, GetDragDropEffect, HandleEntityDrop);
 
-            Facade.AddSupportedDrop(CtrlListView, typeof(OutlookAttachmentDragItem), DragDropAction.Move, 10, "file", "files", GetDragDropEffect, OnEntityDropFour);
+            Facade.AddSupportedDrop(CtrlListView, typeof(OutlookAttachmentDragItem), DragDropAction.Move, 10, "file", "files", GetDragDropEffect, HandleFileDrop);
 
-            Facade.AddSupportedDrop(CtrlListView, typeof(OleFileDragItem), DragDropAction.Move, 10, "file", "files", GetDragDropEffect, OnEntityDropFour);
+            Facade.AddSupportedDrop(CtrlListView, typeof(OleFileDragItem), DragDropAction.Move, 10, "file", "files", GetDragDropEffect, HandleFileDrop);
 
             Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Email.Action.EventArgs.NewEmailEventArgs>), 10, ItemName.Email?.ToLower(), ItemName.EmailPlural?.ToLower(), GetDragDropEffect, HandleEmailDrop);
 
@@ -298,11 +298,11 @@ namespace PELDEBEX.Client.Entity
 
             // Documents have three registrations, Move, CopyNoDialog and Copy, each with its own
             // handler.
-            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Move, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, OnEntityDropThree);
+            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Move, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleScheduleDrop);
 
-            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.CopyNoDialog, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, OnEntityDropTwo);
+            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.CopyNoDialog, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleTaskDrop);
 
-            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Copy, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, OnEntityDropOne);
+            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Copy, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleLogDrop);
 
             Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<PhoneListView>), 10, ItemName.Call?.ToLower(), ItemName.CallPlural?.ToLower(), GetDragDropEffect, HandlePhonePaste);
 

@@ -27,7 +27,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         if (disposing)
         {
             LanguageService.LanguageChanged -= new LanguageChangedDlg(OnLanguageChanged);
-            Events.RemoveSupportedEvent(CompEvents.ADDSENDERASCONTACT, ADDCONTACTNAME, HandleEnableButtons);
+            Events.RemoveSupportedEvent(CompEvents.ADDSENDERASCONTACT, ADDCONTACTNAME, OnSenderAddedAsContact);
             EntityRelationEvents.NewLink -= new Access.Cache.LinkEventHandler(OnNewLink);
             EntityRelationEvents.RemoveLink -= new Access.Cache.LinkEventHandler(OnRemoveLink);
             EntityItemEvents.AddEntityItem -= new Access.Cache.AddEntityItemEventHandler(OnAddEntityItem);
@@ -50,35 +50,35 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         }
         else if (e.Item == CreateTimeSortAscButton)
         {
-            ApplySortOrder(SortOrder.Ascending, SortOptions.Contact);
+            ApplySortOrder(SortOrder.Ascending, SortOptions.CreateTime);
         }
         else if (e.Item == CreateTimeSortDescButton)
         {
-            ApplySortOrder(SortOrder.Descending, SortOptions.Contact);
+            ApplySortOrder(SortOrder.Descending, SortOptions.CreateTime);
         }
         else if (e.Item == ModifyTimeSortAscButton)
         {
-            ApplySortOrder(SortOrder.Ascending, SortOptions.Secondary);
+            ApplySortOrder(SortOrder.Ascending, SortOptions.ModifyTime);
         }
         else if (e.Item == ModifyTimeSortDescButton)
         {
-            ApplySortOrder(SortOrder.Descending, SortOptions.Secondary);
+            ApplySortOrder(SortOrder.Descending, SortOptions.ModifyTime);
         }
         else if (e.Item == LastContactTimeSortAscButton)
         {
-            ApplySortOrder(SortOrder.Ascending, SortOptions.Priority);
+            ApplySortOrder(SortOrder.Ascending, SortOptions.LastContactTime);
         }
         else if (e.Item == LastContactTimeSortDescButton)
         {
-            ApplySortOrder(SortOrder.Descending, SortOptions.Priority);
+            ApplySortOrder(SortOrder.Descending, SortOptions.LastContactTime);
         }
         else if (e.Item == OneLineDisplayButton)
         {
-            ApplyDisplayOptions(TextDisplayOptions.Name);
+            ApplyDisplayOptions(TextDisplayOptions.OneLine);
         }
         else if (e.Item == MultipleLineDisplayButton)
         {
-            ApplyDisplayOptions(TextDisplayOptions.Caption);
+            ApplyDisplayOptions(TextDisplayOptions.MultipleLine);
         }
         else if (e.Item == m_mnuSortType)
         {
@@ -94,11 +94,11 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         }
         else if (e.Item == DisplayNameButton)
         {
-            SetDisplayOptions(TextDisplayOptions.Name);
+            SetDisplayOptions(TextDisplayOptions.OneLine);
         }
         else if (e.Item == DisplayCaptionButton)
         {
-            SetDisplayOptions(TextDisplayOptions.Caption);
+            SetDisplayOptions(TextDisplayOptions.MultipleLine);
         }
         else if (e.Item == CopyButton)
         {
@@ -114,7 +114,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         }
         else if (e.Item == PasteLinkButton)
         {
-            StartDrag();
+            PasteLink();
         }
         else if (e.Item == CopyDetailsButton)
         {
@@ -165,12 +165,12 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
             }
             if (e.Item == BirthdayAlarmButton)
             {
-                PerformCustomAction();
+                PerformImport();
             }
         }
     }
 
-    private void PerformCustomAction()
+    private void PerformImport()
     {
         Actions.PerformAction("IMPORT", "ITEM", this, null);
     }
@@ -278,7 +278,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         ((AsyncWorker<ShareProjectArgs, ProjectLong>)new ShareProjectWorker(id, name)).Run(new ShareProjectArgs(list, entityType), true, false, Global.Global.FrmMain);
     }
 
-    private void OnDefaultActionOneClicked(object sender, ISinglePanel panel, IList<IEntityItem> entityItems, IEntityItem entityItem, ItemType itemType, Item item)
+    private void OnOpenEntities(object sender, ISinglePanel panel, IList<IEntityItem> entityItems, IEntityItem entityItem, ItemType itemType, Item item)
     {
         // Only an action currently shown in the bar can be triggered this way, so hidden actions
         // stay unreachable.
@@ -288,7 +288,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         }
     }
 
-    private void OnDefaultActionTwoClicked(object sender, ISinglePanel panel, IList<IEntityItem> entityItems, IEntityItem entityItem, ItemType itemType, Item item)
+    private void OnDeleteEntities(object sender, ISinglePanel panel, IList<IEntityItem> entityItems, IEntityItem entityItem, ItemType itemType, Item item)
     {
         if (DeleteButton.Visibility == BarItemVisibility.Always)
         {

@@ -31,10 +31,10 @@ namespace PELDEBEX.Client.Entity
         #region events
 
         /// <summary>
-        /// Returns null on every call and ignores all arguments; its only effect is turning the
-        /// buttons back on.
+        /// Refreshes the buttons when the host has added a mail's sender as a contact. It ignores
+        /// its arguments and returns null.
         /// </summary>
-        private EventArgs HandleEnableButtons(object sender, object text, EventArgs e)
+        private EventArgs OnSenderAddedAsContact(object sender, object text, EventArgs e)
         {
             _SetButtons(true);
             return null;
@@ -95,11 +95,11 @@ namespace PELDEBEX.Client.Entity
             {
                 ItemAction.NewEmailOthers(this);
             }
-            else if (e.Item == DocumentButton || e.Item == DocumentSubItem)
+            else if (e.Item == LetterButton || e.Item == LetterSubItem)
             {
                 ItemAction.NewLetter(this);
             }
-            else if (e.Item == ReportsButton)
+            else if (e.Item == LetterOtherButton)
             {
                 ItemAction.NewLetterOther(this);
             }
@@ -210,7 +210,7 @@ namespace PELDEBEX.Client.Entity
         private delegate void PrintEntityHandler(string result);
 
         /// <summary>
-        /// Both delegates take the result text; neither is invoked anywhere in this class.
+        /// Both delegates carry the worker's result text to the UI thread.
         /// </summary>
         private delegate void CopyTextHandler(string result);
         #endregion

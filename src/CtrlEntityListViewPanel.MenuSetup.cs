@@ -65,7 +65,7 @@ namespace PELDEBEX.Client.Entity
                 EditButton.ImageIndex = ControlIconList.Edit;
                 EmailSubItem.ImageIndex = ControlIconList.Email;
                 SmsButton.ImageIndex = ControlIconList.SMS;
-                DocumentSubItem.ImageIndex = ControlIconList.Document;
+                LetterSubItem.ImageIndex = ControlIconList.Document;
                 BulkEmailButton.ImageIndex = ControlIconList.BulkEmail;
                 BulkSmsButton.ImageIndex = ControlIconList.SMS;
                 PhoneCallButton.ImageIndex = ControlIconList.PhoneCall;
@@ -104,7 +104,7 @@ namespace PELDEBEX.Client.Entity
                 // Only one sort button is pressed, matching the saved field and direction. A
                 // SortOrder of None presses nothing, and buttons for other fields are not released
                 // here.
-                if(comparer.SortOptions == SortOptions.ByHistory)
+                if(comparer.SortOptions == SortOptions.Name)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
@@ -115,7 +115,7 @@ namespace PELDEBEX.Client.Entity
                         m_mnuSortDsc.Down = true;
                     }
                 }
-                else if (comparer.SortOptions == SortOptions.ByStatus)
+                else if (comparer.SortOptions == SortOptions.CreateTime)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
@@ -126,7 +126,7 @@ namespace PELDEBEX.Client.Entity
                         CreateTimeSortDescButton.Down = true;
                     }
                 }
-                else if(comparer.SortOptions == SortOptions.ByRate)
+                else if(comparer.SortOptions == SortOptions.ModifyTime)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
@@ -137,7 +137,7 @@ namespace PELDEBEX.Client.Entity
                         ModifyTimeSortDescButton.Down = true;
                     }
                 }
-                else if (comparer.SortOptions == SortOptions.ByPriority)
+                else if (comparer.SortOptions == SortOptions.LastContactTime)
                 {
                     if (comparer.SortOrder == System.Windows.Forms.SortOrder.Ascending)
                     {
@@ -183,11 +183,11 @@ namespace PELDEBEX.Client.Entity
                 // An Icon display option presses the name button and a Text display option presses
                 // the caption button. Any other value hides the whole display submenu instead of
                 // leaving it with nothing pressed.
-                if(comparer.DisplayOptions == TextDisplayOptions.Icon)
+                if(comparer.DisplayOptions == TextDisplayOptions.OneLine)
                 {
                     DisplayNameButton.Down = true;
                 }
-                else if(comparer.DisplayOptions == TextDisplayOptions.Text)
+                else if(comparer.DisplayOptions == TextDisplayOptions.MultipleLine)
                 {
                     DisplayCaptionButton.Down = true;
                 }
@@ -288,9 +288,9 @@ namespace PELDEBEX.Client.Entity
                 EmailButton.Tag = ItemButtonType.DefaultAction;
                 EmailOthersButton.Tag = ItemButtonType.Settings;
                 SmsButton.Tag = ItemButtonType.SendSMS;
-                DocumentSubItem.Tag = ItemButtonType.Document;
-                DocumentButton.Tag = ItemButtonType.Document;
-                ReportsButton.Tag = ItemButtonType.Reports;
+                LetterSubItem.Tag = ItemButtonType.Document;
+                LetterButton.Tag = ItemButtonType.Document;
+                LetterOtherButton.Tag = ItemButtonType.Reports;
                 BulkEmailButton.Tag = ItemButtonType.BulkEmail;
                 BulkSmsButton.Tag = ItemButtonType.BulkSMS;
                 PhoneCallButton.Tag = ItemButtonType.MakeCall;
@@ -322,7 +322,7 @@ namespace PELDEBEX.Client.Entity
                 // added here to be included.
                 var items = new List<BarButtonItem> {NewEntityButton,EditButton,DeleteButton,RemoveButton,
                     EnableButton,DisableButton,EmailButton,EmailOthersButton,SmsButton,BulkEmailButton,BulkSmsButton,
-                    DocumentButton,ReportsButton,PhoneCallButton,AppointmentButton,NoteButton,RosterButton,AddToRosterButton,
+                    LetterButton,LetterOtherButton,PhoneCallButton,AppointmentButton,NoteButton,RosterButton,AddToRosterButton,
                     TaskButton,TaskWorkflowButton,OpportunityButton,EstimateButton,InvoiceButton,WaybillButton,TicketButton,
                     InternetButton,MapButton,SummaryButton,BulkEmailAnalyticsButton,MergeButton,DuplicatesButton,
                     FacebookButton,TwitterButton,LinkedInButton,BirthdayAlarmButton};
@@ -392,7 +392,7 @@ namespace PELDEBEX.Client.Entity
             // A direct cast is used because only the template items built above are wired to this
             // handler, and their Tag is always a FormConfig.
             var formConfig = (FormConfig) item.Tag;
-            ComposeMailToEntity(formConfig);
+            OpenWebSearch(formConfig);
         }
     }
 }

@@ -79,9 +79,9 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
     private BarButtonItem CutItem;
     private BarCheckItem ShowTypeItem;
     private BarButtonItem AddToProjectItem;
-    private BarButtonItem DocumentButton;
-    private BarSubItem DocumentSubItem;
-    private BarButtonItem ReportsButton;
+    private BarButtonItem LetterButton;
+    private BarSubItem LetterSubItem;
+    private BarButtonItem LetterOtherButton;
     private BarButtonItem EditStatusItem;
     private BarButtonItem EditPercentItem;
     private BarButtonItem FacebookButton;

@@ -202,6 +202,6 @@ namespace PELDEBEX.Client.Entity
     public class Facade : PELDEBEX.Client.DragDrop.Facade
     {
         /// <summary>True for a client (company) record.</summary>
-        public static bool IsClient(IEntityItem item) => item?.EntityType == EntityType.Client;
+        public static bool IsClient(IEntityItem item) => item?.EntityType == EntityType.Company;
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace PELDEBEX.ServerCluster.Object
 {
     /// <summary>
-    /// Record types. Several names stand for one value: the panels use them interchangeably.
+    /// Record types. The second names stay so that settings files holding them still load.
     /// </summary>
     public enum EntityType
     {
@@ -32,7 +32,7 @@ namespace PELDEBEX.ServerCluster.Object
     public enum AccessRight
     {
         READ = 1,
-        CREATE = 2, Insert = CREATE,
+        CREATE = 2,
         UPDATE = 4,
         DELETE = 8,
         ManageRelation = 16,

@@ -27,7 +27,7 @@ namespace PELDEBEX.Client.Global
 
 namespace PELDEBEX.Client.Config
 {
-    /// <summary>Sort columns. Several names stand for one column.</summary>
+    /// <summary>Sort columns. The second names stay so that settings files holding them still load.</summary>
     public enum SortOptions
     {
         Name = 0, ByHistory = Name,
@@ -37,7 +37,7 @@ namespace PELDEBEX.Client.Config
         ByDial = 4,
     }
 
-    /// <summary>How a record's text is shown. Several names stand for one option.</summary>
+    /// <summary>How a record's text is shown. The second names stay so that settings files holding them still load.</summary>
     public enum TextDisplayOptions
     {
         DISPLAY_INVALID = 0,
