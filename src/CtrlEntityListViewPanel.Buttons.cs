@@ -234,7 +234,7 @@ namespace PELDEBEX.Client.Entity
                 OpportunityButton.Visibility = this.PanelMenus.NewOpportunity && PermissionDB.IsAuthorized(new OwnerItem(ItemType.OPPORTUNITY, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 OpportunityButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Opportunity, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 TaskButton.Visibility = this.PanelMenus.NewTask && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
-                TaskButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Task, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true)); ;
+                TaskButton.Caption = string.Format(LanguageService.GetString("New.0.For.1"), ItemName.Task, PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(this.PanelEntityType, selectionCount <= 1, true));
                 TaskWorkflowButton.Visibility = this.PanelMenus.NewTaskWorkflow && PermissionDB.IsAuthorized(new OwnerItem(ItemType.TASK, Global.Global.LoginUserId), AccessRight.CREATE) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 TaskWorkflowButton.Caption = LanguageService.GetString("Show.Task.Workflow.0", ItemName.Task);         
 
@@ -271,7 +271,7 @@ namespace PELDEBEX.Client.Entity
                 DuplicatesButton.Visibility = this.PanelMenus.CheckDuplicates && PermissionDB.IsAuthorized(new OwnerEntity(this.PanelEntityType, Global.Global.LoginUserId), AccessRight.MERGE) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                 //Contacts Tool
-                AddToProjectItem.Visibility = this.PanelMenus.AddToProject && (PermissionDB.IsAuthorized(new OwnerEntity(EntityType.Project, Global.Global.LoginUserId), AccessRight.POST) || PermissionDB.IsAuthorized(new OwnerEntity(EntityType.Project, Guid.Empty), AccessRight.UPDATE)) ? BarItemVisibility.Always : BarItemVisibility.Never; ;
+                AddToProjectItem.Visibility = this.PanelMenus.AddToProject && (PermissionDB.IsAuthorized(new OwnerEntity(EntityType.Project, Global.Global.LoginUserId), AccessRight.POST) || PermissionDB.IsAuthorized(new OwnerEntity(EntityType.Project, Guid.Empty), AccessRight.UPDATE)) ? BarItemVisibility.Always : BarItemVisibility.Never;
                 AddToProjectItem.Caption = LanguageService.GetString("Add.0.To", PELDEBEX.Library.ClientLibrary.Entity.GetEntityName(EntityType.Project, true, true));
 
                 //Edit

@@ -172,8 +172,7 @@ namespace PELDEBEX.Client.Entity
 
             // The cast assumes the drag framework always passes a ListViewParam here; any other
             // IDragParam throws InvalidCastException.
-            var param2 = ((ListViewParam)param);
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             return _GetDropEffect(drgEvent, entity);
         }
         #endregion
@@ -183,8 +182,7 @@ namespace PELDEBEX.Client.Entity
         {
             var dtgItem = (EntityDragItem)drgEvent;
 
-            var param2 = ((ListViewParam)param);
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
 
             var entities = dtgItem.Entities;
             // A drop counts as a move when the action is exactly Move, or when Shift is held and
@@ -254,9 +252,7 @@ namespace PELDEBEX.Client.Entity
         /// </summary>
         private void PerformDropModuleAction(string actionName, object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
 
             var frmModule = ModuleInfoCollection.InstanceOf()[ResourceItem.Document.Key].CreateModule();
 
@@ -272,9 +268,7 @@ namespace PELDEBEX.Client.Entity
         #region OCtrlDrop_OnCtrlDropProjectLog
         private void HandleEmailDrop(object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             var dragItem = (DragItem<NewEmailEventArgs>)drgEvent;
             // A pure Move re-files the e-mail through the plain paste action; any other action
             // associates the e-mails with the target under the project paste action.
@@ -291,9 +285,7 @@ namespace PELDEBEX.Client.Entity
 
         private void HandleEmailMoveDrop(object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             var dragItem = (DragItem<NewEmailEventArgs>)drgEvent;
             // The move variant forces Move on the shared drag item before dispatching, so later
             // readers of the same item see a move even when the drag started as a copy.
@@ -306,9 +298,7 @@ namespace PELDEBEX.Client.Entity
         #region OCtrlDrop_OnCtrlDropProjectCalendar
         private void HandleCalendarDrop(object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             var dragItem = (DragItem<NewCalendarEventArgs>)drgEvent;
             // As with e-mail, only an exact Move goes through the move path; combined flags take
             // the associate path.
@@ -327,9 +317,7 @@ namespace PELDEBEX.Client.Entity
 
         private void HandleCalendarMoveDrop(object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             var dragItem = (DragItem<NewCalendarEventArgs>)drgEvent;
             dragItem.DragDropAction = DragDropAction.Move;
 
@@ -464,9 +452,7 @@ namespace PELDEBEX.Client.Entity
         #region OCtrlDrop_OnCtrlDropScan
         private void HandleScanDrop(object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             // A direct cast; a scan drop carrying any other type throws InvalidCastException.
             var dragItem = (DragItem<NewScanEventArgs>)drgEvent;
 
@@ -482,9 +468,7 @@ namespace PELDEBEX.Client.Entity
         #region OCtrlDrop_OnCtrlDropUrl
         private void HandleUrlTextDrop(object drgEvent, IDragParam param)
         {
-            var param2 = ((ListViewParam)param);
-
-            var entity = param2.DestItem;
+            var entity = ((ListViewParam)param).DestItem;
             var dragItem = (UrlTextDragItem)drgEvent;
 
             // As with the other drops, a URL dropped where no destination item exists is handed on

@@ -345,10 +345,10 @@ namespace PELDEBEX.Client.Entity
         /// </summary>
         public override DataObject _DragItem(object sender, ItemDragEventArgs e)
         {
-            var iEntityItemCollection = CtrlListView.SelectedEntities;
+            var selectedEntities = CtrlListView.SelectedEntities;
             var data = new DataObject();
             var stringBuilder = new StringBuilder();
-            foreach (var item in iEntityItemCollection)
+            foreach (var item in selectedEntities)
             {
                 if (stringBuilder.Length != 0)
                 {
@@ -361,7 +361,7 @@ namespace PELDEBEX.Client.Entity
             // registered for each kind.
             var action = DragDropAction.Move | DragDropAction.Copy;
 
-            var itemDragItem = new EntityDragItem(PanelEntityType, iEntityItemCollection, CtrlListView.ParentEntity, ParentRelation, action);
+            var itemDragItem = new EntityDragItem(PanelEntityType, selectedEntities, CtrlListView.ParentEntity, ParentRelation, action);
             data.SetData(itemDragItem);
             return data;
         }

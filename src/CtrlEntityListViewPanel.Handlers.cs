@@ -275,7 +275,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
             name = frmAddToProject.ProjectName;
             id = frmAddToProject.ProjectId;
         }
-        ((AsyncWorker<ShareProjectArgs, ProjectLong>)new ShareProjectWorker(id, name)).Run(new ShareProjectArgs(list, entityType), true, false, Global.Global.FrmMain);
+        new ShareProjectWorker(id, name).Run(new ShareProjectArgs(list, entityType), true, false, Global.Global.FrmMain);
     }
 
     private void OnOpenEntities(object sender, ISinglePanel panel, IList<IEntityItem> entityItems, IEntityItem entityItem, ItemType itemType, Item item)
@@ -380,7 +380,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                 return;
             }
             IListViewBindItem listViewBindItem = _NewBindItem();
-            listViewBindItem.EntityItem = (IEntityItem)(T)entityItem;
+            listViewBindItem.EntityItem = (T)entityItem;
             // The cast to T throws InvalidCastException if the cached item for this entity type is
             // not a T.
             listViewBindItem.EntityComparer = _GetEntityComparer();
@@ -431,7 +431,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                 return;
             }
             IListViewBindItem linkedBindItem = _NewBindItem();
-            linkedBindItem.EntityItem = (IEntityItem)(T)linkedItem;
+            linkedBindItem.EntityItem = (T)linkedItem;
             linkedBindItem.EntityComparer = _GetEntityComparer();
             base.CtrlListView.AddItem(linkedBindItem);
         }
@@ -463,7 +463,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
         if (base.CtrlListView.ParentEntity != null && base.CtrlListView.ParentEntity.Entity.Equals(Access.Cache.Shared.UserDB.CurrentUser().Entity))
         {
             IListViewBindItem listViewBindItem = _NewBindItem();
-            listViewBindItem.EntityItem = (IEntityItem)(T)entityItem;
+            listViewBindItem.EntityItem = (T)entityItem;
             listViewBindItem.EntityComparer = _GetEntityComparer();
             base.CtrlListView.AddItem(listViewBindItem);
         }
@@ -592,12 +592,12 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                     return;
                 }
             }
-            IList<IEntityItem> selectedEntities2 = base.CtrlListView.SelectedEntities;
+            IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
             // Same non-short-circuit & as the child branch: CopyDetailsButton always runs. The selection
             // is read before removal, so its first entry still reflects the removed item. An empty
             // selection compares Guid.Empty, which matches only if entity.Id is also empty.
-            bool shouldRaise2 = ((selectedEntities2.Count == 0) ? Guid.Empty : selectedEntities2[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
-            if (shouldRaise2)
+            bool shouldRaise = ((selectedEntities.Count == 0) ? Guid.Empty : selectedEntities[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
+            if (shouldRaise)
             {
                 base.RaiseSelectedEntitiesChanged();
             }

@@ -14,11 +14,11 @@ namespace PELDEBEX.Client.Entity
         public ctrlEntityCheckedList()
         {
             InitializeComponent();
-            InitContols();
+            InitControls();
             InitEvents();
         }
 
-        private void InitContols()
+        private void InitControls()
         {
         }
 
