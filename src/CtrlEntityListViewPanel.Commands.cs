@@ -176,7 +176,7 @@ namespace PELDEBEX.Client.Entity {
         private void PasteFromClipboard() {
             var param = new ListViewParam(CtrlListView.SelectedEntities);
             object obj = PELDEBEX.Client.DragDrop.Facade.GetClipBoardObject(CtrlListView, param);
-            var img = obj as OleFileDragItem;
+            var file = obj as OleFileDragItem;
             var attach = obj as OutlookAttachmentDragItem;
             // Our own drag items keep their Cut or Copy mode; files and Outlook attachments are
             // always copied; anything else uses the facade's default action.
@@ -187,12 +187,9 @@ namespace PELDEBEX.Client.Entity {
                     PELDEBEX.Client.DragDrop.Facade.DoDropAction(CtrlListView, param);
                 }
             }
-            //----------02 Start 图片或者对象条目--------
-            else if (img != null || attach != null) {
+            else if (file != null || attach != null) {
                 PELDEBEX.Client.DragDrop.Facade.DoDropAction(CtrlListView, param, DragDropAction.Copy);
             }
-
-            //----------02 End-------------------------
             else {
                 PELDEBEX.Client.DragDrop.Facade.DoDropAction(CtrlListView, param);
             }

@@ -218,21 +218,21 @@ namespace PELDEBEX.Client.Entity
         #endregion
 
         #region OCtrlDrop_OnCtrlDropLog
-        private void HandleLogDrop(object drgEvent, IDragParam param)
+        private void HandleDocumentLogDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteLog, drgEvent, param);
         }
         #endregion
 
         #region OCtrlDrop_OnCtrlDropTask
-        private void HandleTaskDrop(object drgEvent, IDragParam param)
+        private void HandleDocumentTaskDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteTask, drgEvent, param);
         }
         #endregion
 
         #region OCtrlDrop_OnCtrlDropSchedule
-        private void HandleScheduleDrop(object drgEvent, IDragParam param)
+        private void HandleDocumentScheduleDrop(object drgEvent, IDragParam param)
         {
             PerformDropModuleAction(Actions.EventPasteSchedule, drgEvent, param);
         }

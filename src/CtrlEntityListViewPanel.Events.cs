@@ -298,11 +298,11 @@ namespace PELDEBEX.Client.Entity
 
             // Documents have three registrations, Move, CopyNoDialog and Copy, each with its own
             // handler.
-            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Move, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleScheduleDrop);
+            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Move, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleDocumentScheduleDrop);
 
-            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.CopyNoDialog, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleTaskDrop);
+            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.CopyNoDialog, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleDocumentTaskDrop);
 
-            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Copy, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleLogDrop);
+            Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<global::PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs.DepotItem>), DragDropAction.Copy, 10, ItemName.Document?.ToLower(), ItemName.DocumentPlural?.ToLower(), GetDragDropEffect, HandleDocumentLogDrop);
 
             Facade.AddSupportedDrop(CtrlListView, typeof(DragItem<PhoneListView>), 10, ItemName.Call?.ToLower(), ItemName.CallPlural?.ToLower(), GetDragDropEffect, HandlePhonePaste);
 
