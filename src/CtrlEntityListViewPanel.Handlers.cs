@@ -497,7 +497,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
             IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
             IEntityItem selectedItem = ((count == 1) ? selectedEntities[0] : null);
             base.CtrlListView.RemoveItem(entityItem.Id);
-            // Selection is captured before CopyDetailsButton, since removal can change it. A notify is
+            // Selection is captured before RemoveItem, since removal can change it. A notify is
             // raised when the sole selected item was removed, or when one of exactly two selected
             // was, leaving a single selection. With three or more selected nothing is raised here.
             if (selectedItem?.Entity == entityItem.Entity || (count == 2 && selectedEntities.Any(selected => selected.Entity == entityItem.Entity)))
@@ -548,7 +548,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                 return;
             }
             IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
-            // Non-short-circuit & is deliberate: CopyDetailsButton must run even when the selection check
+            // Non-short-circuit & is deliberate: RemoveItem must run even when the selection check
             // or IfVisible is false, so the item always leaves the list. An event is raised only
             // if all three hold.
             bool shouldRaise = ((selectedEntities.Count == 0) ? Guid.Empty : selectedEntities[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
@@ -593,7 +593,7 @@ public partial class CtrlEntityListViewPanel<T> : CtrlListViewPanel where T : IE
                 }
             }
             IList<IEntityItem> selectedEntities = base.CtrlListView.SelectedEntities;
-            // Same non-short-circuit & as the child branch: CopyDetailsButton always runs. The selection
+            // Same non-short-circuit & as the child branch: RemoveItem always runs. The selection
             // is read before removal, so its first entry still reflects the removed item. An empty
             // selection compares Guid.Empty, which matches only if entity.Id is also empty.
             bool shouldRaise = ((selectedEntities.Count == 0) ? Guid.Empty : selectedEntities[0].Id) == entity.Id & base.CtrlListView.RemoveItem(entity.Id) & base.IfVisible;
