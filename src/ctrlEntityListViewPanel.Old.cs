@@ -1602,13 +1602,13 @@ namespace PELDEBEX.Client.Entity
             for (int i = 0; i < items.Length; i++)
                 items2[i] = items[i].Clone();
 
-            PrintWorker copyDetailsWorker = new PrintWorker();
-            copyDetailsWorker.WorkerCompleted += m_printWorker_WorkerCompleted;
-            copyDetailsWorker.WorkerException += m_printyWorker_WorkerException;
-            copyDetailsWorker.BeginRun(items2, true, false, Global.Global.FrmMain);
+            PrintWorker printWorker = new PrintWorker();
+            printWorker.WorkerCompleted += m_printWorker_WorkerCompleted;
+            printWorker.WorkerException += m_printWorker_WorkerException;
+            printWorker.BeginRun(items2, true, false, Global.Global.FrmMain);
         }
 
-        private void m_printyWorker_WorkerException(object sender, Exception ex)
+        private void m_printWorker_WorkerException(object sender, Exception ex)
         {
             m_logger.Error(ex);
         }
